@@ -40,7 +40,8 @@ namespace Nene_Minigames.Configuracion {
             CONTAR,
             PAJARITOS,
             CALLEJERO,
-            HINCHAR_GLOBOS
+            HINCHAR_GLOBOS,
+            BUZON_AMBULANCIAS
         }
 
         private GraphicsDeviceManager graphics = null;

@@ -36,7 +36,21 @@ namespace Nene_Minigames.Mapa
             JUGADO_CONTAR,
             JUGADO_PAJARITOS,
             JUGADO_CALLEJERO,
-            JUGADO_HINCHAR_GLOBOS
+            JUGADO_HINCHAR_GLOBOS,
+            /// <summary>
+            /// Otros nombres de los mismos valores: casilla libre y casilla con minijuego obligado.
+            /// </summary>
+            VACIA = JUGABLE,
+            MINIJUEGO_TOPOS = JUGADO_TOPOS,
+            MINIJUEGO_TRILEROS = JUGADO_TRILEROS,
+            MINIJUEGO_DUELO = JUGADO_DUELO,
+            MINIJUEGO_HAMBURGUESAS = JUGADO_HAMBURGUESAS,
+            MINIJUEGO_SE_BUSCA = JUGADO_CARAS,
+            MINIJUEGO_PEONZA = JUGADO_PEONZA,
+            MINIJUEGO_CONTAR = JUGADO_CONTAR,
+            MINIJUEGO_PAJARITOS = JUGADO_PAJARITOS,
+            MINIJUEGO_CALLEJERO = JUGADO_CALLEJERO,
+            MINIJUEGO_HINCHAR_GLOBOS = JUGADO_HINCHAR_GLOBOS
         }
         public enum AspectoFondoCasilla
         {

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RenteRa;
 using RenteRa.objetosDibujables;
-using RenteRa.sistemaParticulas;
 using Nene_Minigames.Configuracion;
 
 namespace Nene_Minigames.Mapa

@@ -4,10 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Storage;
 using System;
 using System.Linq;
-using RenteRa.Pantallas;
 using RenteRa.objetosDibujables;
 using Microsoft.Xna.Framework.Input;
-using RenteRa.controles;
 
 namespace Nene_Minigames.Mapa
 {

@@ -36,6 +36,21 @@ namespace Nene_Minigames.Mapa
                 DIA_7_3,
                 DIA_7_4
             }
+
+            //Minijuegos del modo competición, con los ids de InfoMinijuegos.TipoMinijuegoToInt
+            public enum MinijuegosCompeticion
+            {
+                Topos,
+                Trileros,
+                Duelo,
+                Hamburguesas,
+                Caras,
+                Contar,
+                Peonza,
+                Callejero,
+                Pajaritos,
+                HincharGlobos
+            }
             #region ASPECTO CASILLAS UNICAS
             //casillas del parque para el dia de entrenamiento con el torneo de peonza
             private void CrearParqueTorneoPeonza(int primeraCasilla, MotorGrafico2D motorGrafico2D)

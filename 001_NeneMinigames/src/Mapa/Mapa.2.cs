@@ -7,8 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using RenteRa.objetosDibujables;
-using MotorGrafico2D_SpeechSynthesisLib;
-using RenteRa.Sonido;
 using Nene_Minigames.Competicion;
 
 namespace Nene_Minigames.Mapa

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using RenteRa;
-using RenteRa.efectosEspeciales;
 using Nene_Minigames.Configuracion;
 
 namespace Nene_Minigames.Mapa

@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Nene_Minigames.Configuracion;
-using Nene_MiniGames.Teclas;
 
 namespace Nene_Minigames.Mapa
 {

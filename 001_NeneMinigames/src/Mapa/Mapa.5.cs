@@ -2,7 +2,6 @@
 using Microsoft.Xna.Framework;
 using RenteRa;
 using RenteRa.objetosDibujables;
-using Nene_Minigames.Controladores;
 using Nene_Minigames.Configuracion;
 using Microsoft.Xna.Framework.Graphics;
 #endregion

@@ -1,13 +1,9 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Nene_Minigames.Configuracion;
-using Nene_Minigames.Gestores;
 using Nene_Minigames.Idiomas;
 using RenteRa;
-using RenteRa.etiquetasArchivos;
-using RenteRa.etiquetasConfiguracion;
 using RenteRa.objetosDibujables;
-using RenteRa.objetosDibujables.baseDatos;
 namespace Nene_Minigames.Mapa {
     public partial class Mapa : ObjetoDibujable {
         /// <summary>

@@ -7,10 +7,7 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
 using RenteRa.objetosDibujables;
-using RenteRa.rectangulosTocado;
 using RenteRa;
-using Nene_Minigames.Mini_Juegos.Minigame;
-using Nene_Minigames.Mini_Juegos.Fases.Fase;
 
 using Nene_Minigames.Idiomas;
 

@@ -3,18 +3,9 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework;
 using RenteRa;
 using RenteRa.objetosDibujables;
-using RenteRa.puntuacion;
-using RenteRa.objetosDibujables.animaciones.particulas;
-using RenteRa.objetosDibujables.animaciones;
-using RenteRa.animaciones;
-using RenteRa.animaciones.particulas;
-using RenteRa.sucesos;
-using RenteRa.databases;
 using Microsoft.Xna.Framework.Graphics;
-using RenteRa.utiles;
 using Nene_Minigames.Configuracion;
 using Nene_Minigames.Idiomas;
-using RenteRa.platataformas;
 
 namespace Nene_Minigames.Mapa
 {

@@ -13,7 +13,6 @@ using Microsoft.Xna.Framework.Storage;
 
 using RenteRa;
 using RenteRa.objetosDibujables;
-using RenteRa.objetosDibujables.texto;
 using Nene_Minigames.Configuracion;
 
 

@@ -8,13 +8,9 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using RenteRa;
 using RenteRa.objetosDibujables;
-using RenteRa.texto;
 
 using Nene_Minigames.Idiomas;
 using Nene_Minigames.Configuracion;
-using Nene_Minigames.Solicitables;
-using Nene_Minigames.GestionSonido;
-using Nene_Minigames.Menus;
 using Nene_Minigames.Minijuegos;
 
 namespace Nene_Minigames.Minijuegos.HincharGlobo

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using RenteRa;
 using RenteRa.objetosDibujables;
-using RenteRa.gestorSonido;
 using Nene_Minigames.Configuracion;
 
 namespace Nene_Minigames.Minijuegos.Topos
