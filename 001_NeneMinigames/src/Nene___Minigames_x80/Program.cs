@@ -10,6 +10,9 @@ namespace Nene___Minigames_x80
             // The using block disposes the game and its graphics resources when Run returns.
             using (Nene_Minigames.Juego juego = new Nene_Minigames.Juego())
             {
+                // Sin mando conectado, el teclado maneja mandos virtuales (stubs/MandosVirtuales.cs).
+                if (!Microsoft.Xna.Framework.MandosVirtuales.HayMandosReales())
+                    juego.Components.Add(new Microsoft.Xna.Framework.MandosVirtuales(juego, 4));
                 juego.Run();
             }
         }

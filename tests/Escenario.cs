@@ -1,0 +1,151 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Nene_Minigames;
+using Xunit;
+
+namespace Pruebas
+{
+    /// <summary>
+    /// Un escenario es un guion que maneja el juego real con mandos virtuales, en un proceso propio
+    /// (sólo cabe un Juego por proceso). El guion devuelve pasos: un entero espera esos fotogramas,
+    /// un IEnumerable es un guion anidado.
+    /// </summary>
+    public class Escenario : GameComponent
+    {
+        public const int FPS = 40;
+        public readonly Juego juego;
+        public readonly MandosVirtuales mandos;
+        private readonly Stack<IEnumerator> pila = new Stack<IEnumerator>();
+        private int esperar = 0;
+        public int codigoSalida = 2;
+
+        public Escenario(Juego juego, int numMandos, Func<Escenario, IEnumerable> guion) : base(juego)
+        {
+            this.juego = juego;
+            this.mandos = new MandosVirtuales(juego, numMandos);
+            pila.Push(guion(this).GetEnumerator());
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            try
+            {
+                while (esperar == 0 && pila.Count > 0)
+                {
+                    if (!pila.Peek().MoveNext()) { pila.Pop(); continue; }
+                    object paso = pila.Peek().Current;
+                    if (paso is int fotogramas) esperar = fotogramas;
+                    else if (paso is IEnumerable anidado) pila.Push(anidado.GetEnumerator());
+                }
+                if (esperar > 0) esperar--;
+                else { codigoSalida = 0; juego.Exit(); }
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Escenario fallido en el estado " + Estado() + ": " + e);
+                codigoSalida = 1;
+                juego.Exit();
+            }
+        }
+
+        //--- Lectura del estado del juego (campos privados, por reflexión) ---
+
+        public static T Campo<T>(object objeto, string nombre)
+        {
+            for (Type t = objeto.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo campo = t.GetField(nombre, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+                if (campo != null) return (T)campo.GetValue(objeto);
+            }
+            throw new MissingFieldException(objeto.GetType().Name, nombre);
+        }
+
+        public T Campo<T>(string nombre) { return Campo<T>(juego, nombre); }
+
+        public string Estado() { return Campo<object>("estado").ToString(); }
+
+        public static string EstadoDe(object objeto) { return Campo<object>(objeto, "estado").ToString(); }
+
+        //--- Pasos ---
+
+        public IEnumerable Pulsar(int mando, Buttons boton, int fotogramas = 3)
+        {
+            mandos.SetBoton(mando, boton, true);
+            yield return fotogramas;
+            mandos.SetBoton(mando, boton, false);
+            yield return fotogramas;
+        }
+
+        public IEnumerable Stick(int mando, Vector2 valor, int fotogramas = 3)
+        {
+            mandos.SetStick(mando, true, valor);
+            yield return fotogramas;
+            mandos.SetStick(mando, true, Vector2.Zero);
+            yield return fotogramas;
+        }
+
+        public IEnumerable Esperar(Func<bool> condicion, string que, int segundos = 30)
+        {
+            for (int i = 0; !condicion(); i++)
+            {
+                if (i > segundos * FPS) throw new TimeoutException("Sin llegar a: " + que);
+                yield return 1;
+            }
+        }
+
+        public IEnumerable EsperarEstado(string estado, int segundos = 30)
+        {
+            return Esperar(() => Estado() == estado, estado, segundos);
+        }
+
+        public static void Comprobar(bool condicion, string que)
+        {
+            if (!condicion) throw new Exception("Falla: " + que);
+        }
+
+        //--- Proceso hijo ---
+
+        /// <summary>
+        /// Lanza de nuevo este ensamblado con el escenario "Clase.Metodo" y comprueba que acaba bien.
+        /// </summary>
+        public static void Ejecutar(string escenario, string carpetaDatos = null, int segundos = 240)
+        {
+            carpetaDatos = carpetaDatos ?? Directory.CreateTempSubdirectory("nene").FullName;
+            ProcessStartInfo psi = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+            psi.ArgumentList.Add(typeof(Escenario).Assembly.Location);
+            psi.ArgumentList.Add(escenario);
+            psi.Environment["XDG_DATA_HOME"] = carpetaDatos;
+            psi.Environment["ALSOFT_DRIVERS"] = "null";
+            using (Process proceso = Process.Start(psi))
+            {
+                var salida = proceso.StandardOutput.ReadToEndAsync();
+                var errores = proceso.StandardError.ReadToEndAsync();
+                if (!proceso.WaitForExit(segundos * 1000)) proceso.Kill(true);
+                proceso.WaitForExit();
+                Assert.True(proceso.HasExited && proceso.ExitCode == 0,
+                    escenario + " acabó con " + (proceso.HasExited ? proceso.ExitCode.ToString() : "tiempo agotado") +
+                    "\n" + salida.Result + "\n" + errores.Result);
+            }
+        }
+
+        public static int Main(string[] args)
+        {
+            string[] partes = args[0].Split('.');
+            MethodInfo metodo = Type.GetType("Pruebas." + partes[0]).GetMethod(partes[1]);
+            // Como Program.Main: se crea el Juego y se ejecuta; el escenario es un componente más.
+            using (Juego juego = new Juego())
+            {
+                Escenario escenario = new Escenario(juego, 4, e => (IEnumerable)metodo.Invoke(null, new object[] { e }));
+                juego.Components.Add(escenario);
+                juego.Run();
+                return escenario.codigoSalida;
+            }
+        }
+    }
+}
