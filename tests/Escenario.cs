@@ -104,6 +104,53 @@ namespace Pruebas
             return Esperar(() => Estado() == estado, estado, segundos);
         }
 
+        //--- Recorridos que comparten las pruebas ---
+
+        public object Pantalla(string nombre) { return Campo<object>(nombre); }
+
+        /// <summary>
+        /// Start del mando 1 en la pantalla de inicio abre su menú principal.
+        /// </summary>
+        public IEnumerable AbrirMenuPrincipal()
+        {
+            yield return EsperarEstado("PANTALLA_INICIO");
+            yield return Pulsar(0, Buttons.Start);
+            yield return EsperarEstado("PANTALLA_OPCIONES");
+            yield return Esperar(() => EstadoDe(Pantalla("pantallaOpciones")) == "MENU_PRINCIPAL", "MENU_PRINCIPAL");
+        }
+
+        /// <summary>
+        /// Menú principal → Jugar → el modo (0 arcade, 1 competición, 2 entrenamiento) → su descripción → selección de personaje.
+        /// </summary>
+        public IEnumerable IrAModo(int modo)
+        {
+            yield return AbrirMenuPrincipal();
+            yield return Pulsar(0, Buttons.A);
+            yield return Esperar(() => EstadoDe(Pantalla("pantallaOpciones")) == "MENU_JUGAR", "MENU_JUGAR");
+            for (int i = 0; i < modo; i++)
+                yield return Pulsar(0, Buttons.DPadDown);
+            yield return Pulsar(0, Buttons.A);
+            yield return Esperar(() => EstadoDe(Pantalla("pantallaOpciones")) == "ESPERAR_DIALOGO_MODO_JUEGO", "descripción del modo");
+            yield return FPS / 2;
+            yield return Pulsar(0, Buttons.A);
+            yield return EsperarEstado("PANTALLA_SELECCION_PERSONAJE");
+        }
+
+        /// <summary>
+        /// Los mandos 2.. se unen con Start; cada uno mueve su color a la derecha y acepta con A.
+        /// </summary>
+        public IEnumerable ElegirPersonajes(int numJugadores)
+        {
+            yield return FPS / 2;
+            for (int j = 1; j < numJugadores; j++)
+                yield return Pulsar(j, Buttons.Start);
+            yield return FPS / 4;
+            for (int j = 0; j < numJugadores; j++)
+                yield return Pulsar(j, Buttons.DPadRight);
+            for (int j = 0; j < numJugadores; j++)
+                yield return Pulsar(j, Buttons.A);
+        }
+
         public static void Comprobar(bool condicion, string que)
         {
             if (!condicion) throw new Exception("Falla: " + que);
