@@ -151,6 +151,65 @@ namespace Pruebas
                 yield return Pulsar(j, Buttons.A);
         }
 
+        /// <summary>
+        /// Entrenamiento con numJugadores: elige el minijuego (id de InfoMinijuegos.TipoMinijuegoToInt) y el nivel,
+        /// y todos aceptan las instrucciones hasta que empieza el minijuego.
+        /// </summary>
+        public IEnumerable IrAMinijuego(int idMinijuego, int nivel, int numJugadores = 1)
+        {
+            yield return IrAModo(2);
+            yield return ElegirPersonajes(numJugadores);
+            yield return EsperarEstado("PANTALLA_SELECCION_MINIJUEGO");
+            yield return ElegirMinijuego(idMinijuego, nivel);
+            yield return EsperarEstado("PANTALLA_INSTRUCCIONES");
+            yield return PulsarHastaSalirDe("PANTALLA_INSTRUCCIONES", Buttons.A, numJugadores);
+            yield return EsperarEstado("JUGANDO_MINIJUEGO");
+        }
+
+        /// <summary>
+        /// En la selección de minijuego de entrenamiento: derecha hasta el minijuego, arriba/abajo hasta el nivel, A.
+        /// </summary>
+        public IEnumerable ElegirMinijuego(int idMinijuego, int nivel)
+        {
+            object pantalla = Pantalla("pantallaSeleccionMinijuego");
+            int mando = (int)Campo<Nene_Minigames.Configuracion.InfoJugador>(pantalla, "infoJugador").GetPlayerIndex();
+            yield return FPS / 2;
+            for (int i = 0; i < 10 && Campo<int[]>(pantalla, "numRotulosMinijuegos")[1] != idMinijuego; i++)
+                yield return Pulsar(mando, Buttons.DPadRight);
+            var seleccion = (Nene_Minigames.SeleccionMinijuego.PantallaSeleccionMinijuego)pantalla;
+            for (int i = 0; i < 10 && (int)seleccion.GetNivelDificultadMinijuegoSeleccionado() != nivel; i++)
+                yield return Pulsar(mando, seleccion.GetNivelDificultadMinijuegoSeleccionado() < nivel ? Buttons.DPadUp : Buttons.DPadDown);
+            Comprobar(Campo<int[]>(pantalla, "numRotulosMinijuegos")[1] == idMinijuego, "minijuego elegido");
+            yield return Pulsar(mando, Buttons.A);
+        }
+
+        /// <summary>
+        /// Los mandos 0..numJugadores-1 pulsan el botón hasta que el juego deja el estado.
+        /// </summary>
+        public IEnumerable PulsarHastaSalirDe(string estado, Buttons boton, int numJugadores = 1, int segundos = 30)
+        {
+            for (int i = 0; Estado() == estado; i++)
+            {
+                if (i > segundos * FPS / 6) throw new TimeoutException("Sigue en " + estado);
+                for (int j = 0; j < numJugadores; j++) mandos.SetBoton(j, boton, true);
+                yield return 3;
+                for (int j = 0; j < numJugadores; j++) mandos.SetBoton(j, boton, false);
+                yield return 3;
+            }
+        }
+
+        /// <summary>
+        /// Crea una carpeta de datos (XDG_DATA_HOME) con la partida guardada de Perfil1, en el formato de GestorFicheros.
+        /// </summary>
+        public static string CarpetaConPartida(string contenido)
+        {
+            string carpeta = Directory.CreateTempSubdirectory("nene").FullName;
+            string contenedor = Path.Combine(carpeta, "NeneMinigames Perfil1 data");
+            Directory.CreateDirectory(contenedor);
+            File.WriteAllText(Path.Combine(contenedor, "Perfil1.sav"), contenido);
+            return carpeta;
+        }
+
         public static void Comprobar(bool condicion, string que)
         {
             if (!condicion) throw new Exception("Falla: " + que);
