@@ -120,6 +120,16 @@ namespace Pruebas
         }
 
         /// <summary>
+        /// Baja por la lista del menú de opciones hasta la opción elegida.
+        /// </summary>
+        public IEnumerable ElegirOpcion(int opcion)
+        {
+            for (int i = 0; i < 10 && Campo<int>(Pantalla("pantallaOpciones"), "numTextoSeleccionado") != opcion; i++)
+                yield return Pulsar(0, Buttons.DPadDown);
+            Comprobar(Campo<int>(Pantalla("pantallaOpciones"), "numTextoSeleccionado") == opcion, "opción " + opcion);
+        }
+
+        /// <summary>
         /// Menú principal → Jugar → el modo (0 arcade, 1 competición, 2 entrenamiento) → su descripción → selección de personaje.
         /// </summary>
         public IEnumerable IrAModo(int modo)
@@ -127,8 +137,7 @@ namespace Pruebas
             yield return AbrirMenuPrincipal();
             yield return Pulsar(0, Buttons.A);
             yield return Esperar(() => EstadoDe(Pantalla("pantallaOpciones")) == "MENU_JUGAR", "MENU_JUGAR");
-            for (int i = 0; i < modo; i++)
-                yield return Pulsar(0, Buttons.DPadDown);
+            yield return ElegirOpcion(modo);
             yield return Pulsar(0, Buttons.A);
             yield return Esperar(() => EstadoDe(Pantalla("pantallaOpciones")) == "ESPERAR_DIALOGO_MODO_JUEGO", "descripción del modo");
             yield return FPS / 2;
