@@ -74,19 +74,27 @@ namespace Pruebas
 
         //--- Pasos ---
 
+        /// <summary>
+        /// Pulsa y suelta. MonoGame lee los mandos de SDL una vez por tick, y con el equipo cargado un tick
+        /// hace varias actualizaciones: cada cambio se mantiene hasta que GamePad lo ve, y luego unos fotogramas.
+        /// </summary>
         public IEnumerable Pulsar(int mando, Buttons boton, int fotogramas = 3)
         {
             mandos.SetBoton(mando, boton, true);
+            yield return Esperar(() => GamePad.GetState((PlayerIndex)mando).IsButtonDown(boton), "pulsar " + boton, 5);
             yield return fotogramas;
             mandos.SetBoton(mando, boton, false);
+            yield return Esperar(() => GamePad.GetState((PlayerIndex)mando).IsButtonUp(boton), "soltar " + boton, 5);
             yield return fotogramas;
         }
 
         public IEnumerable Stick(int mando, Vector2 valor, int fotogramas = 3)
         {
             mandos.SetStick(mando, true, valor);
+            yield return Esperar(() => GamePad.GetState((PlayerIndex)mando).ThumbSticks.Left != Vector2.Zero, "mover el stick", 5);
             yield return fotogramas;
             mandos.SetStick(mando, true, Vector2.Zero);
+            yield return Esperar(() => GamePad.GetState((PlayerIndex)mando).ThumbSticks.Left == Vector2.Zero, "soltar el stick", 5);
             yield return fotogramas;
         }
 
@@ -201,8 +209,10 @@ namespace Pruebas
             {
                 if (i > segundos * FPS / 6) throw new TimeoutException("Sigue en " + estado);
                 for (int j = 0; j < numJugadores; j++) mandos.SetBoton(j, boton, true);
+                yield return Esperar(() => GamePad.GetState(PlayerIndex.One).IsButtonDown(boton), "pulsar " + boton, 5);
                 yield return 3;
                 for (int j = 0; j < numJugadores; j++) mandos.SetBoton(j, boton, false);
+                yield return Esperar(() => GamePad.GetState(PlayerIndex.One).IsButtonUp(boton), "soltar " + boton, 5);
                 yield return 3;
             }
         }
