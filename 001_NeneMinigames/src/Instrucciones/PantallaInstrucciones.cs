@@ -256,7 +256,7 @@ namespace Nene_Minigames.Instrucciones
                     fotogramaImagenInfo2.SetTextura(motorGrafico2D.CargarTextura("texturas\\instrucciones\\instrucciones"));
                     fotogramaImagenInfo1.SetRectanguloOrigenImagen(new Rectangle(0, 0, 350, 200));
                     fotogramaImagenInfo2.SetRectanguloOrigenImagen(new Rectangle(350, 0, 350, 200));
-                    Fondo.Reset(Fondo.TipoFondo.MINIJUEGO_TRILEROS);
+                    Fondo.Reset(Fondo.TipoFondo.MINIJUEGO_TOPOS);
                     break;
                 case InfoMinijuegos.TipoMinijuego.TRILEROS:
                     fotogramaImagenInfo1.SetTextura(motorGrafico2D.CargarTextura("texturas\\instrucciones\\instrucciones"));

@@ -556,7 +556,7 @@ namespace Nene_Minigames.Opciones
 				// Holding up repeats the move at most about every 200 ms. The timestamp is cleared
 				// to zero on release, so a fresh press always acts at once.
 				if((GamePad.GetState(infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadUp) || GamePad.GetState(infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickUp))
-				&& (gameTime.TotalGameTime.Subtract(instanteUltimaPulsacionArriba).Milliseconds > 200))
+				&& (gameTime.TotalGameTime.Subtract(instanteUltimaPulsacionArriba).TotalMilliseconds > 200))
 				{
 					GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0f);
 					
@@ -592,7 +592,7 @@ namespace Nene_Minigames.Opciones
 
 
 				if((GamePad.GetState(infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadDown) || GamePad.GetState(infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickDown))
-				&& (gameTime.TotalGameTime.Subtract(instanteUltimaPulsacionAbajo).Milliseconds > 200))
+				&& (gameTime.TotalGameTime.Subtract(instanteUltimaPulsacionAbajo).TotalMilliseconds > 200))
 				{
 					GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0f);
 					

@@ -167,7 +167,7 @@ namespace Nene_Minigames.Resultados
                    int idxFotograma = System.Math.Min(ordenConEmpates[i], 3);
                    this.fotogramasNenes[idxFotograma].SetVisible(true);
                    this.fotogramasCuerposNenes[idxFotograma].SetVisible(true);
-                   this.fotogramasCuerposNenes[i].
+                   this.fotogramasCuerposNenes[idxFotograma].
                        SetRectanguloOrigenImagen(new Rectangle(
                             324 + 45*InfoJugador.ColorJugadorToInt(this.infoJugadores.GetInfoJugador(i).GetColor()),
                                     217, 45, 52));
