@@ -1,6 +1,7 @@
 // Sustituto (stand-in) del mando de la consola, un dispositivo que estas máquinas no tienen: conecta
 // mandos virtuales con la API de joysticks virtuales de SDL2 (la biblioteca que MonoGame ya ha cargado),
 // así que GamePad.GetState de MonoGame los lee como mandos conectados (el primero es PlayerIndex.One).
+// Cada cambio se pasa al estado del joystick en el acto, como un mando que lo envía al pulsar.
 // Ofrece conectar y desconectar un mando, pulsar y soltar botones y mover sticks y gatillos.
 // Como componente, para quien juega sin mando: conecta cuatro mandos y copia el teclado en el elegido
 // con F1-F4 (flechas = stick izquierdo y cruceta, A/B/X/Y = esos botones, Enter = Start, Retroceso = Back).
@@ -24,6 +25,7 @@ namespace Microsoft.Xna.Framework
         [DllImport(SDL)] private static extern int SDL_JoystickGetDeviceInstanceID(int indiceDispositivo);
         [DllImport(SDL)] private static extern int SDL_JoystickSetVirtualButton(IntPtr joystick, int boton, byte valor);
         [DllImport(SDL)] private static extern int SDL_JoystickSetVirtualAxis(IntPtr joystick, int eje, short valor);
+        [DllImport(SDL)] private static extern void SDL_JoystickUpdate();
 
         // Botones en el orden de SDL: A B X Y Back Guide Start LeftStick RightStick LeftShoulder
         // RightShoulder DPadUp DPadDown DPadLeft DPadRight.
@@ -78,6 +80,7 @@ namespace Microsoft.Xna.Framework
             for (int i = 0; i < botonesSDL.Length; i++)
                 if ((boton & botonesSDL[i]) != 0)
                     SDL_JoystickSetVirtualButton(joysticks[mando], i, (byte)(pulsado ? 1 : 0));
+            SDL_JoystickUpdate();
         }
 
         /// <summary>
@@ -88,11 +91,13 @@ namespace Microsoft.Xna.Framework
             int eje = izquierdo ? 0 : 2;
             SDL_JoystickSetVirtualAxis(joysticks[mando], eje, AEje(valor.X));
             SDL_JoystickSetVirtualAxis(joysticks[mando], eje + 1, AEje(-valor.Y));
+            SDL_JoystickUpdate();
         }
 
         public void SetGatillo(int mando, bool izquierdo, float valor)
         {
             SDL_JoystickSetVirtualAxis(joysticks[mando], izquierdo ? 4 : 5, AEje(valor));
+            SDL_JoystickUpdate();
         }
 
         private static short AEje(float valor)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -60,28 +59,6 @@ namespace Pruebas
             public override void Write(char c) { texto.Append(c); original.Write(c); }
         }
 
-        /// <summary>
-        /// SDL pasa al juego el estado de los mandos virtuales al leer sus eventos, una vez por vuelta del bucle de
-        /// MonoGame; con la máquina cargada cada vuelta hace varias actualizaciones y un toque de 3 actualizaciones
-        /// se pierde o se junta con el siguiente. Este componente, tras el escenario, lo pasa en cada actualización:
-        /// el juego ve cada cambio en la actualización siguiente.
-        /// </summary>
-        private class Bombeo : GameComponent
-        {
-            [DllImport("libSDL2-2.0.so.0")] private static extern void SDL_JoystickUpdate();
-            public Bombeo(Game juego) : base(juego) { }
-            public override void Update(GameTime gameTime) { SDL_JoystickUpdate(); }
-        }
-
-        /// <summary>
-        /// Como e.AbrirMenuPrincipal, con el estado de los mandos pasado en cada actualización.
-        /// </summary>
-        private static IEnumerable AbrirMenuPrincipal(Escenario e)
-        {
-            e.juego.Components.Add(new Bombeo(e.juego));
-            return e.AbrirMenuPrincipal();
-        }
-
         //--- Escenarios ---
 
         /// <summary>
@@ -89,7 +66,7 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable Creditos(Escenario e)
         {
-            yield return AbrirMenuPrincipal(e);
+            yield return e.AbrirMenuPrincipal();
             yield return Elegir(e, Buttons.DPadDown, 2, 2);
             yield return e.EsperarEstado("PANTALLA_CREDITOS", 5);
             yield return e.Pulsar(0, Buttons.B);
@@ -103,7 +80,7 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable Ranking(Escenario e)
         {
-            yield return AbrirMenuPrincipal(e);
+            yield return e.AbrirMenuPrincipal();
             yield return Elegir(e, Buttons.DPadDown, 0, 0); // Jugar
             yield return Elegir(e, Buttons.DPadUp, 1, 3);
             yield return e.EsperarEstado("PANTALLA_RANKING", 5);
@@ -134,7 +111,7 @@ namespace Pruebas
         {
             Eco eco = new Eco();
             Console.SetOut(eco);
-            yield return AbrirMenuPrincipal(e);
+            yield return e.AbrirMenuPrincipal();
             yield return Elegir(e, Buttons.DPadUp, 2, 3);
             yield return e.Esperar(() => Guide.IsVisible, "cuadro de mensaje", 5);
             Escenario.Comprobar(eco.texto.ToString().Contains("Perfil1, " + Traducir("DebesIniciarSesionXboxLive")), "aviso de iniciar sesión en Xbox LIVE");
@@ -149,7 +126,7 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable SalirEnPrueba(Escenario e)
         {
-            yield return AbrirMenuPrincipal(e);
+            yield return e.AbrirMenuPrincipal();
             yield return Elegir(e, Buttons.DPadUp, 1, 4);
             yield return e.Esperar(() => Guide.IsVisible, "cuadro de mensaje", 5);
             yield return e.Pulsar(0, Buttons.DPadUp);
@@ -165,7 +142,7 @@ namespace Pruebas
         public static IEnumerable SalirJuegoCompleto(Escenario e)
         {
             Guide.SimulateTrialMode = false;
-            yield return AbrirMenuPrincipal(e);
+            yield return e.AbrirMenuPrincipal();
             yield return Elegir(e, Buttons.DPadUp, 1, 3);
             yield return e.Esperar(() => Guide.IsVisible, "cuadro de mensaje", 5);
             yield return e.Pulsar(0, Buttons.A);
@@ -183,7 +160,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable Pausa(Escenario e)
         {
-            e.juego.Components.Add(new Bombeo(e.juego));
             yield return e.IrAMinijuego(0, 0);
             object minijuego = e.Campo<object>("minijuegoActual");
             yield return e.Pulsar(0, Buttons.Start);
@@ -206,7 +182,7 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable ToquesCortos(Escenario e)
         {
-            yield return AbrirMenuPrincipal(e);
+            yield return e.AbrirMenuPrincipal();
             for (int i = 0; i < 8; i++)
                 yield return e.Pulsar(0, Buttons.DPadDown);
             Escenario.Comprobar(Seleccionado(e) == 3, "8 toques llegan a la opción 3 (está la " + Seleccionado(e) + ")");
