@@ -320,6 +320,12 @@ namespace Nene_Minigames.Configuracion
                             } while (num == idUltimaCancionLenta);
                             idUltimaCancionLenta = num;
 
+                            // Subscribed before Play: MonoGame raises ActiveSongChanged inside
+                            // Play, and the change caused by starting this song is the one that
+                            // moves the state to REPRODUCIENDO_MUSICA_LENTA.
+                            MediaPlayer.ActiveSongChanged += manejadorHaComenzadoCancionLentaHandler;
+                            estado = Estado.ESPERANDO_COMIENCE_MUSICA_LENTA;
+
                             switch (num)
                             {
                                 case 0:
@@ -341,11 +347,6 @@ namespace Nene_Minigames.Configuracion
                             // Slow songs never repeat on their own; the end of each is what raises
                             // ActiveSongChanged and leads to the next pick.
                             MediaPlayer.IsRepeating = false;
-
-                            // Subscribed only after Play so the change caused by starting this
-                            // song is the one that moves the state to REPRODUCIENDO_MUSICA_LENTA.
-                            MediaPlayer.ActiveSongChanged += manejadorHaComenzadoCancionLentaHandler;
-                            estado = Estado.ESPERANDO_COMIENCE_MUSICA_LENTA;
                         }
                         break;
                     }
