@@ -198,6 +198,7 @@ namespace Nene_Minigames
                             // Ponemos el diálogo a punto y cambiamos de estado                           
                             dialogo.ResetDialogoDesconexionMandos();
                             estado = Estado.MOSTRANDO_DIALOGO_DESCONEXION_MANDOS;
+                            break;
                         }
 
                         // Si el jugador ha pulsado el botón start, vamos a la pantalla de opciones desde la que se puede continuar
