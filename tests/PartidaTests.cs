@@ -20,7 +20,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable Desconexion(Escenario e)
         {
-            Seguro(e);
             yield return e.IrAMinijuego(0, 0);
             object topos = e.Campo<object>("minijuegoActual");
             Cronometro reloj = Escenario.Campo<Cronometro>(topos, "cronometro");
@@ -46,7 +45,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable DesconexionDosMandos(Escenario e)
         {
-            Seguro(e);
             yield return e.IrAMinijuego(0, 0, 2);
             e.mandos.Desconectar(0);
             e.mandos.Desconectar(1);
@@ -62,7 +60,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable GuardarRecord(Escenario e)
         {
-            Seguro(e);
             yield return e.IrAMinijuego(2, 0);
             object duelo = Escenario.Campo<object[]>(e.Campo<object>("minijuegoActual"), "minijuegosDueloIndividuales")[0];
             yield return e.Esperar(() => Escenario.EstadoDe(duelo) == "ESPERAR_RESPUESTA_NENES", "el juez habla", 10);
@@ -82,7 +79,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable CargarRecord(Escenario e)
         {
-            Seguro(e);
             yield return e.AbrirMenuPrincipal();
             Escenario.Comprobar(RecordDuelo(e, 0) >= 1000, "récord cargado: " + RecordDuelo(e, 0));
             GrupoPuntuaciones global = e.Campo<InfoMinijuegos>("infoMinijuegos").GetMaximasPuntuacionesMinijuego(InfoMinijuegos.TipoMinijuego.DUELO, 0);
@@ -94,7 +90,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable CargarPartidaEstropeada(Escenario e)
         {
-            Seguro(e);
             yield return e.AbrirMenuPrincipal();
             InfoJugador jugador = Jugador(e);
             Escenario.Comprobar(jugador.GetNumDiasDesbloqueados() == 5 && jugador.GetNumMinijuegosDesbloqueados() == 8, "desbloqueos " + jugador.GetNumDiasDesbloqueados() + " " + jugador.GetNumMinijuegosDesbloqueados());
@@ -108,7 +103,6 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable MusicaLenta(Escenario e)
         {
-            Seguro(e);
             yield return e.AbrirMenuPrincipal();
             Song primera = null;
             Func<bool> suenaLenta = () => MediaPlayer.State == MediaState.Playing && MediaPlayer.Queue.ActiveSong.Name.StartsWith("arpegios");
@@ -118,12 +112,6 @@ namespace Pruebas
             yield return e.Esperar(suenaLenta, "otra canción lenta", 10);
             Escenario.Comprobar(MediaPlayer.Queue.ActiveSong != primera, "otra canción: " + MediaPlayer.Queue.ActiveSong.Name);
         }
-
-        /// <summary>
-        /// Con la máquina cargada MonoGame encadena hasta 20 Update en una vuelta sin leer los mandos de nuevo,
-        /// y un toque de 3 fotogramas se pierde; con a lo sumo 2 Update por vuelta todo toque se ve.
-        /// </summary>
-        private static void Seguro(Escenario e) { e.juego.MaxElapsedTime = TimeSpan.FromTicks(2 * e.juego.TargetElapsedTime.Ticks); }
 
         private static InfoJugador Jugador(Escenario e) { return e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(0); }
 
