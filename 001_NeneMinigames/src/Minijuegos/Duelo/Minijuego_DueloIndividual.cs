@@ -210,7 +210,7 @@ namespace Nene_Minigames.Minijuegos.Duelo
                     {
                         // Waits until the balloon animation ends before the judge nods or shakes
                         // its head.
-                        if (!nene_izda.GetMostrandoGlobo())
+                        if (nene_izda.GetMostrandoGlobo())
                         {
                             if (nene_izda.GetControladoPorUsr())
                             {
@@ -224,7 +224,7 @@ namespace Nene_Minigames.Minijuegos.Duelo
 
                 case Estado.ESPERAR_VEREDICTO_JUEZ:
                     // Throwing starts only after the judge's gesture finishes.
-                    if (juez.GetEstaQuieto()) estado = Estado.LANZAR_GLOBAZO;
+                    if (juez.GetEstaQuieto()) estado = Estado.OCULTAR_GLOBO;
                     break;
 
                 case Estado.OCULTAR_GLOBO:

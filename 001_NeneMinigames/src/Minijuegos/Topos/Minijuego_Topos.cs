@@ -412,17 +412,17 @@ namespace Nene_Minigames.Minijuegos.Topos
                         lluviaEstrellas[i].Update(gameTime);
                     }
 
-                    // This counts the holes whose figure is not entering, not leaving and not in
-                    // the PAJARITOS state. It also counts, per player, how many of those figures
-                    // carry that player's colour.
+                    // This counts the figures that are up: entering, leaving or in the PAJARITOS
+                    // state. It also counts, per player, how many of those figures carry that
+                    // player's colour.
                     int numNenesOcultos = 0;
                     int[] numNenesOcultosColorJugador = new int[InfoJugadores.NUM_MAX_JUGADORES];
                     for (int i = 0; i < agujeros.Length; i++)
                     {
                         agujeros[i].Update(gameTime);
 
-                        if (agujeros[i].GetEstadoNene() != Nene.Estado.ENTRANDO_AGUJERO && agujeros[i].GetEstadoNene() != Nene.Estado.SALIENDO_AGUJERO &&
-                            agujeros[i].GetEstadoNene() != Nene.Estado.PAJARITOS)
+                        if (agujeros[i].GetEstadoNene() == Nene.Estado.ENTRANDO_AGUJERO || agujeros[i].GetEstadoNene() == Nene.Estado.SALIENDO_AGUJERO ||
+                            agujeros[i].GetEstadoNene() == Nene.Estado.PAJARITOS)
                         {
                             numNenesOcultos++;
                             for (int j = 0; j < numNenesOcultosColorJugador.Length; j++)
