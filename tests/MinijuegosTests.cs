@@ -61,20 +61,6 @@ namespace Pruebas
         }
 
         /// <summary>
-        /// Pulsa y suelta un botón del mando 1, esperando a que el juego vea cada cambio (con carga, el estado del
-        /// mando virtual puede tardar varias actualizaciones en llegar y una pulsación de pocos fotogramas se pierde).
-        /// </summary>
-        static IEnumerable Tocar(Escenario e, Buttons boton)
-        {
-            foreach (bool pulsado in new[] { true, false })
-            {
-                e.mandos.SetBoton(0, boton, pulsado);
-                yield return e.Esperar(() => GamePad.GetState(PlayerIndex.One).IsButtonDown(boton) == pulsado, boton + (pulsado ? " pulsado" : " suelto"), 5);
-                yield return 1;
-            }
-        }
-
-        /// <summary>
         /// Lleva un cursor de una rejilla que da la vuelta (filas de 'ancho') hasta 'destino' por el camino más corto.
         /// </summary>
         static IEnumerable Llevar(Escenario e, Func<int> posicion, int destino, int ancho)
@@ -83,7 +69,7 @@ namespace Pruebas
             {
                 Comprobar(i < 10, "cursor en " + destino + ", no en " + posicion());
                 int p = posicion(), columnas = (destino % ancho - p % ancho + ancho) % ancho;
-                yield return Tocar(e, p / ancho != destino / ancho ? Buttons.DPadDown : columnas <= ancho / 2 ? Buttons.DPadRight : Buttons.DPadLeft);
+                yield return e.Pulsar(0, p / ancho != destino / ancho ? Buttons.DPadDown : columnas <= ancho / 2 ? Buttons.DPadRight : Buttons.DPadLeft, 1);
             }
         }
 
@@ -128,7 +114,7 @@ namespace Pruebas
             int vaso = Array.FindIndex(Campo<Vaso[]>(trileros, "vasos"), v => v.GetContenido().ToString() == color);
             Nene_Minigames.Minijuegos.Trileros.Mano mano = Campo<Nene_Minigames.Minijuegos.Trileros.Mano[]>(trileros, "manos")[0];
             yield return Llevar(e, mano.GetNumVasoSenyalado, vaso, 5);
-            yield return Tocar(e, Buttons.A);
+            yield return e.Pulsar(0, Buttons.A, 1);
             yield return GanaYGuarda(e, 1, p => p == 1000);
         }
 
@@ -169,9 +155,9 @@ namespace Pruebas
             var individual = Campo<Minijuego_HamburguesasIndividual[]>(Actual(e), "minijuegosIndividuales")[0];
             yield return 2;
             foreach (var ingrediente in Campo<Minijuego_HamburguesasIndividual.Ingrediente[]>(individual, "ingredientes"))
-                yield return Tocar(e, ingrediente == Minijuego_HamburguesasIndividual.Ingrediente.LECHUGA ? Buttons.A :
+                yield return e.Pulsar(0, ingrediente == Minijuego_HamburguesasIndividual.Ingrediente.LECHUGA ? Buttons.A :
                     ingrediente == Minijuego_HamburguesasIndividual.Ingrediente.TOMATE ? Buttons.B :
-                    ingrediente == Minijuego_HamburguesasIndividual.Ingrediente.CEBOLLA ? Buttons.X : Buttons.Y);
+                    ingrediente == Minijuego_HamburguesasIndividual.Ingrediente.CEBOLLA ? Buttons.X : Buttons.Y, 1);
             yield return GanaYGuarda(e, 3, p => p >= 1000 && p < 2000);
         }
 
@@ -186,7 +172,7 @@ namespace Pruebas
             int cara = Array.FindIndex(Campo<Cara[]>(seBusca, "caras"), 0, Campo<int>(seBusca, "numCarasMostradas"), c => c.EsCaraIgualA(buscada));
             Nene_Minigames.Minijuegos.SeBusca.Mano mano = Campo<Nene_Minigames.Minijuegos.SeBusca.Mano[]>(seBusca, "manos")[0];
             yield return Llevar(e, mano.GetNumCaraSeleccionada, cara, 5);
-            yield return Tocar(e, Buttons.A);
+            yield return e.Pulsar(0, Buttons.A, 1);
             yield return GanaYGuarda(e, 4, p => p >= 1000 && p < 2000);
         }
 
