@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.IO;
 using Microsoft.Xna.Framework.Input;
