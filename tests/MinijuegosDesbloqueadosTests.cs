@@ -34,18 +34,6 @@ namespace Pruebas
             yield return e.IrAMinijuego(idMinijuego, 0, numJugadores);
         }
 
-        /// <summary>
-        /// Como e.Pulsar, pero cada fase dura hasta que el mando la muestra: SDL lee el mando una vez por vuelta
-        /// del bucle del juego, y con la máquina cargada una vuelta hace varias actualizaciones seguidas.
-        /// </summary>
-        public static IEnumerable PulsarVisto(Escenario e, int mando, Buttons boton)
-        {
-            e.mandos.SetBoton(mando, boton, true);
-            do yield return 1; while (!GamePad.GetState((PlayerIndex)mando).IsButtonDown(boton));
-            e.mandos.SetBoton(mando, boton, false);
-            do yield return 1; while (GamePad.GetState((PlayerIndex)mando).IsButtonDown(boton));
-        }
-
         static IEnumerable StickVisto(Escenario e, int mando, Vector2 valor)
         {
             e.mandos.SetStick(mando, true, valor);
@@ -142,7 +130,7 @@ namespace Pruebas
             // La barra sube 6 por actualización desde 0; la franja justa va de 66 a 126: A pulsado a 60 cae
             // dentro si el juego lo ve entre 1 y 11 actualizaciones después.
             yield return e.Esperar(() => Campo<int>(barra, "incrementoFuerza") > 0 && Campo<int>(barra, "nivelFuerzaActual") == 60, "fuerza 60", 5);
-            yield return PulsarVisto(e, 0, Buttons.A);
+            yield return e.Pulsar(0, Buttons.A, 1);
             Cronometro cronometro = Campo<Cronometro>(peonza, "cronometro");
             yield return ComprobarVictoria(e, Tipo.PEONZA, () => 1000 + (int)(1000 * cronometro.GetTiempoRestanteJuego() / 5000));
         }
@@ -232,7 +220,7 @@ namespace Pruebas
             for (int i = 0; !nene.GetHaHinchadoGloboCompletamente(); i++)
             {
                 Escenario.Comprobar(i < 60, "globo hinchado");
-                yield return PulsarVisto(e, 0, Campo<int>(barra, "nivelAireActual") > 56 ? Buttons.A : Buttons.X);
+                yield return e.Pulsar(0, Campo<int>(barra, "nivelAireActual") > 56 ? Buttons.A : Buttons.X, 1);
             }
             yield return ComprobarVictoria(e, Tipo.HINCHAR_GLOBOS, () => 1000 + (int)(1000 * nene.GetTiempoCronometro() / 15000));
         }

@@ -48,16 +48,16 @@ namespace Pruebas
             for (int i = 0; !jugadores.GetInfoJugador(1).GetControladoPorUsr(); i++)
             {
                 Escenario.Comprobar(i < 20, "el jugador 2 se une");
-                yield return MinijuegosDesbloqueadosTests.PulsarVisto(e, 1, Buttons.Start);
+                yield return e.Pulsar(1, Buttons.Start, 1);
             }
             yield return Escenario.FPS / 4;
             for (int i = 0; jugadores.GetInfoJugador(0).GetColor() != InfoJugador.ColorJugador.ROJO; i++)
             {
                 Escenario.Comprobar(i < 8, "el jugador 1 pasa a rojo");
-                yield return MinijuegosDesbloqueadosTests.PulsarVisto(e, 0, Buttons.DPadRight);
+                yield return e.Pulsar(0, Buttons.DPadRight, 1);
             }
-            yield return MinijuegosDesbloqueadosTests.PulsarVisto(e, 0, Buttons.A);
-            yield return MinijuegosDesbloqueadosTests.PulsarVisto(e, 1, Buttons.A);
+            yield return e.Pulsar(0, Buttons.A, 1);
+            yield return e.Pulsar(1, Buttons.A, 1);
             yield return e.EsperarEstado("RESOLVIENDO_CONFLICTO_COLOR_JUGADORES");
             Escenario.Comprobar(jugadores.GetCuantosJugadoresActivosHayDeColor(InfoJugador.ColorJugador.ROJO) == 2, "los dos en rojo");
             yield return Combate(e, "RESOLVIENDO_CONFLICTO_COLOR");
@@ -66,7 +66,7 @@ namespace Pruebas
             Escenario.Comprobar(jugadores.GetInfoJugador(1).GetColor() == InfoJugador.ColorJugador.VERDE, "al jugador 2 se le ofrece verde");
             // El botón del selector sólo cuenta la A después de verla suelta.
             yield return Escenario.FPS / 4;
-            yield return MinijuegosDesbloqueadosTests.PulsarVisto(e, 1, Buttons.A);
+            yield return e.Pulsar(1, Buttons.A, 1);
             yield return e.EsperarEstado("PANTALLA_SELECCION_MINIJUEGO");
             Escenario.Comprobar(jugadores.GetInfoJugador(0).GetColor() == InfoJugador.ColorJugador.ROJO &&
                 jugadores.GetInfoJugador(1).GetColor() == InfoJugador.ColorJugador.VERDE, "el 1 sigue rojo, el 2 verde");
