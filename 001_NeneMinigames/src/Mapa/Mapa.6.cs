@@ -119,17 +119,15 @@ namespace Nene_Minigames.Mapa {
             }
 
             {
-                // Scenes on this square are written out of index order, so check every index 0 to
-                // 6 when editing.
-                Escena[] eventos = new Escena[7];
-                eventos[3] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NINI_CONTENTA, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_00"), Escena.Personaje.NINI);
-                eventos[0] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NULL, Escena.ImagenPersonaje.RISAS, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_01"), Escena.Personaje.RISAS);
-                eventos[1] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NENE, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_02"), Escena.Personaje.NENE);
-                eventos[2] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NULL, Escena.ImagenPersonaje.CATALEJOS, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_03"), Escena.Personaje.CATALEJOS);
-                eventos[3] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NINI_ENFADADA, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_04"), Escena.Personaje.NINI);
-                eventos[4] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NULL, Escena.ImagenPersonaje.CATALEJOS, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_05"), Escena.Personaje.CATALEJOS);
-                eventos[5] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NENE, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_06"), Escena.Personaje.NENE);
-                eventos[6] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NINI_ENFADADA, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_07"), Escena.Personaje.NINI);
+                Escena[] eventos = new Escena[8];
+                eventos[0] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NINI_CONTENTA, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_00"), Escena.Personaje.NINI);
+                eventos[1] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NULL, Escena.ImagenPersonaje.RISAS, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_01"), Escena.Personaje.RISAS);
+                eventos[2] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NENE, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_02"), Escena.Personaje.NENE);
+                eventos[3] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NULL, Escena.ImagenPersonaje.CATALEJOS, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_03"), Escena.Personaje.CATALEJOS);
+                eventos[4] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NINI_ENFADADA, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_04"), Escena.Personaje.NINI);
+                eventos[5] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NULL, Escena.ImagenPersonaje.CATALEJOS, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_05"), Escena.Personaje.CATALEJOS);
+                eventos[6] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NENE, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_06"), Escena.Personaje.NENE);
+                eventos[7] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.COLEGIO, Escena.ImagenPersonaje.NINI_ENFADADA, Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL, Idioma.Traducir("d03_c08_07"), Escena.Personaje.NINI);
                 casillas[8].SetEventoAntesDeJugar(new Evento(eventos));
             }
 
