@@ -142,7 +142,7 @@ public class ControlObtenerNumCasillas : ObjetoDibujable {
                 // decrement.
                 if (((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickDown)) ||
                      (GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadDown))) &&
-                    (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionAbajo).Milliseconds > 200)) {
+                    (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionAbajo).TotalMilliseconds > 200)) {
                     if (this.numeroSeleccionado > NUM_MIN_CASILLAS) {
                         Configuracion.GestorMusica.ReproducirSonido(Configuracion.GestorMusica.TipoSonido.VASO,
                                                                     0.3f,
@@ -161,7 +161,7 @@ public class ControlObtenerNumCasillas : ObjetoDibujable {
                 // trial mode.
                 if (((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickUp)) ||
                      (GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadUp))) &&
-                    gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionArriba).Milliseconds > 200) {
+                    gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionArriba).TotalMilliseconds > 200) {
                     if (Guide.IsTrialMode) {
                         if (this.numeroSeleccionado < NUM_MAX_CASILLAS_MODO_DEMO) {
                             Configuracion.GestorMusica.ReproducirSonido(Configuracion.GestorMusica.TipoSonido.VASO,

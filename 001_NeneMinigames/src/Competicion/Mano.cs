@@ -71,7 +71,7 @@ namespace Nene_Minigames.Competicion
                 // the previous step.
                 if (((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickLeft)
                         || GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadLeft))
-                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionIzda).Milliseconds > 200)))
+                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionIzda).TotalMilliseconds > 200)))
                 {
                     GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0.0f);
                     // Adding the unlocked count and taking the remainder modulo count + 1 steps
@@ -99,7 +99,7 @@ namespace Nene_Minigames.Competicion
 
                 if (((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickRight)
                         || GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadRight))
-                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionDcha).Milliseconds > 200)))
+                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionDcha).TotalMilliseconds > 200)))
                 {
                     GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0.0f);
                     this.numMinijuegoSeleccionado =
@@ -125,7 +125,7 @@ namespace Nene_Minigames.Competicion
                 // total for this player stays constant.
                 if ((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickDown)
                         || GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadDown))
-                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionAbajo).Milliseconds > 200))
+                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionAbajo).TotalMilliseconds > 200))
                 {
                     int playerIndexInt = InfoJugador.PlayerIndexToInt(this.infoJugador.GetPlayerIndex());
 
@@ -147,7 +147,7 @@ namespace Nene_Minigames.Competicion
                 // pool still has squares for this player.
                 if ((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickUp)
                         || GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadUp))
-                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionArriba).Milliseconds > 200))
+                     && (gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionArriba).TotalMilliseconds > 200))
                 {
                     int playerIndexInt = InfoJugador.PlayerIndexToInt(this.infoJugador.GetPlayerIndex());
                     if (this.selectorCasillasRestantes.GetNumCasillas(playerIndexInt) > 0)
