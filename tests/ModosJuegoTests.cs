@@ -113,18 +113,8 @@ namespace Pruebas
         /// <summary>Menú principal → Jugar → modo (0 arcade, 1 competición, 2 entrenamiento) → n jugadores; en arcade, hasta la intro.</summary>
         static IEnumerable Entrar(Escenario e, int modo, int n)
         {
-            yield return e.EsperarEstado("PANTALLA_INICIO");
-            Func<string> menu = () => e.Pantalla("pantallaOpciones") == null ? "" : Est(e.Pantalla("pantallaOpciones"));
-            yield return PulsarHasta(e, 0, Buttons.Start, () => menu() == "MENU_PRINCIPAL", "menú principal");
-            yield return PulsarHasta(e, 0, Buttons.A, () => menu() == "MENU_JUGAR", "menú jugar");
-            yield return PulsarHasta(e, 0, Buttons.DPadDown, () => (int)C(e.Pantalla("pantallaOpciones"), "numTextoSeleccionado") == modo, "modo");
-            yield return PulsarHasta(e, 0, Buttons.A, () => menu() == "ESPERAR_DIALOGO_MODO_JUEGO", "descripción del modo");
-            yield return PulsarHasta(e, 0, Buttons.A, Es(e, "PANTALLA_SELECCION_PERSONAJE"), "selección de personaje");
-            for (int j = 1; j < n; j++)
-                yield return PulsarHasta(e, j, Buttons.Start, () => Jugador(e, j).GetControladoPorUsr(), "se une otro jugador");
-            for (int j = 0; j < n; j++)
-                yield return PulsarHasta(e, j, Buttons.A, () => e.Estado() != "PANTALLA_SELECCION_PERSONAJE" ||
-                    Est(Elem(e.Pantalla("pantallaSeleccionPersonaje"), "selectoresPersonajes", j)) == "FIN_SELECCION_PERSONAJE", "personaje");
+            yield return e.IrAModo(modo);
+            yield return e.ElegirPersonajes(n);
             if (modo == 0) yield return e.Esperar(() => EnMapa(e, "MOSTRAR_EVENTO_CASILLA_ACTUAL") && TipoMapa(e) == "HABITACION", "intro de la habitación");
         }
 
