@@ -268,6 +268,9 @@ namespace Pruebas
             {
                 Escenario escenario = new Escenario(juego, 4, e => (IEnumerable)metodo.Invoke(null, new object[] { e }));
                 juego.Components.Add(escenario);
+                // Con la máquina cargada MonoGame encadena actualizaciones sin dibujar, y hay animaciones que sólo
+                // avanzan al dibujar: a lo sumo dos actualizaciones por dibujo (el juego va más lento, no distinto).
+                juego.MaxElapsedTime = TimeSpan.FromMilliseconds(50);
                 juego.Run();
                 return escenario.codigoSalida;
             }

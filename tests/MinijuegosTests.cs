@@ -134,7 +134,7 @@ namespace Pruebas
             e.mandos.SetBoton(0, boton, true);
             for (int i = 0; EstadoDe(duelo) != "FIN"; i++)
             {
-                Comprobar(i < 20 * FPS, "fin del duelo");
+                Comprobar(i < 60 * FPS, "fin del duelo");
                 if (nene.GetHaElegidoSuJugada()) e.mandos.SetBoton(0, boton, false);
                 string estado = EstadoDe(duelo);
                 if (!estados.Contains(estado)) estados.Add(estado);
