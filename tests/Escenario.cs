@@ -70,6 +70,14 @@ namespace Pruebas
 
         public string Estado() { return Campo<object>("estado").ToString(); }
 
+        /// <summary>
+        /// Texto traducido (la clase Idioma del juego es interna).
+        /// </summary>
+        public static string Traducir(string clave)
+        {
+            return (string)typeof(Juego).Assembly.GetType("Nene_Minigames.Idiomas.Idioma").GetMethod("Traducir").Invoke(null, new object[] { clave });
+        }
+
         public static string EstadoDe(object objeto) { return Campo<object>(objeto, "estado").ToString(); }
 
         //--- Pasos ---

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -38,25 +37,6 @@ namespace Pruebas
             e.codigoSalida = 0;
             yield return paso;
             yield return e.Esperar(() => false, "el programa termina", 10);
-        }
-
-        /// <summary>
-        /// Texto traducido (la clase Idioma del juego es interna).
-        /// </summary>
-        private static string Traducir(string clave)
-        {
-            return (string)typeof(Juego).Assembly.GetType("Nene_Minigames.Idiomas.Idioma").GetMethod("Traducir").Invoke(null, new object[] { clave });
-        }
-
-        /// <summary>
-        /// Copia de la consola, donde el sustituto escribe los cuadros de mensaje.
-        /// </summary>
-        private class Eco : TextWriter
-        {
-            public readonly StringBuilder texto = new StringBuilder();
-            private readonly TextWriter original = Console.Out;
-            public override Encoding Encoding { get { return original.Encoding; } }
-            public override void Write(char c) { texto.Append(c); original.Write(c); }
         }
 
         //--- Escenarios ---
@@ -109,12 +89,14 @@ namespace Pruebas
         /// </summary>
         public static IEnumerable DesbloquearSinXboxLive(Escenario e)
         {
-            Eco eco = new Eco();
-            Console.SetOut(eco);
             yield return e.AbrirMenuPrincipal();
+            TextWriter consola = Console.Out;
+            StringWriter avisos = new StringWriter();
+            Console.SetOut(avisos);
             yield return Elegir(e, Buttons.DPadUp, 2, 3);
             yield return e.Esperar(() => Guide.IsVisible, "cuadro de mensaje", 5);
-            Escenario.Comprobar(eco.texto.ToString().Contains("Perfil1, " + Traducir("DebesIniciarSesionXboxLive")), "aviso de iniciar sesión en Xbox LIVE");
+            Console.SetOut(consola);
+            Escenario.Comprobar(avisos.ToString().Contains("Perfil1, " + Escenario.Traducir("DebesIniciarSesionXboxLive")), "aviso de iniciar sesión en Xbox LIVE");
             yield return e.Pulsar(0, Buttons.A);
             yield return e.Esperar(() => !Guide.IsVisible && Escenario.EstadoDe(Opciones(e)) == "MENU_PRINCIPAL", "vuelta al menú principal", 5);
             Escenario.Comprobar(Guide.IsTrialMode, "sigue en prueba");

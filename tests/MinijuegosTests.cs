@@ -30,14 +30,6 @@ namespace Pruebas
         static Minijuego Actual(Escenario e) { return e.Campo<Minijuego>("minijuegoActual"); }
 
         /// <summary>
-        /// Idioma.Traducir del juego (la clase es interna).
-        /// </summary>
-        static string Traducir(string clave)
-        {
-            return (string)typeof(Nene_Minigames.Juego).Assembly.GetType("Nene_Minigames.Idiomas.Idioma").GetMethod("Traducir").Invoke(null, new object[] { clave });
-        }
-
-        /// <summary>
         /// El jugador 1 ha ganado: la pantalla de resultados lo muestra, y al aceptarla sus puntos quedan como
         /// récord del nivel 0 (suyo y global) y en su partida guardada.
         /// </summary>
@@ -50,7 +42,7 @@ namespace Pruebas
             Comprobar(resultado.GetMinijuegoSuperado() && puntosEsperados(puntos), "ganado con los puntos esperados: " + puntos);
             var control = Campo<ControlResultadoPersonajeMinijuego[]>(e.Pantalla("pantallaMostrarResultados"), "controlResultadosPersonajes")[0];
             string texto = Campo<Texto>(control, "textoLinea1").GetTexto();
-            Comprobar(texto == resultado.GetTextoComentarioResultado() && texto.StartsWith(Traducir("Win")), "se muestra: " + texto);
+            Comprobar(texto == resultado.GetTextoComentarioResultado() && texto.StartsWith(Escenario.Traducir("Win")), "se muestra: " + texto);
             yield return e.PulsarHastaSalirDe("PANTALLA_MOSTRAR_RESULTADOS_MINIJUEGO", Buttons.A);
             InfoMinijuegos.TipoMinijuego tipo = InfoMinijuegos.IntoToTipoMinijuego(idMinijuego);
             GrupoPuntuaciones propio = jugador.GetMaximasPuntuacionesMinijuego(tipo, 0);
@@ -193,7 +185,7 @@ namespace Pruebas
             yield return e.Esperar(() => Guide.IsVisible, "el aviso", 5);
             yield return FPS;
             Console.SetOut(consola);
-            Comprobar(avisos.ToString().Contains(Traducir("AlertaSoloDisponibles5Minijuegos")), "texto del aviso: " + avisos);
+            Comprobar(avisos.ToString().Contains(Escenario.Traducir("AlertaSoloDisponibles5Minijuegos")), "texto del aviso: " + avisos);
             var seleccion = (Nene_Minigames.SeleccionMinijuego.PantallaSeleccionMinijuego)e.Pantalla("pantallaSeleccionMinijuego");
             Comprobar(e.Estado() == "PANTALLA_SELECCION_MINIJUEGO" && !seleccion.GetJugadorHaSeleccionadoJuego() && Guide.IsVisible, "sigue eligiendo con el aviso abierto");
         }
