@@ -124,6 +124,11 @@ namespace Pruebas
 
         public object Pantalla(string nombre) { return Campo<object>(nombre); }
 
+        public Nene_Minigames.Configuracion.InfoJugador Jugador(int j)
+        {
+            return Campo<Nene_Minigames.Configuracion.InfoJugadores>("infoJugadores").GetInfoJugador(j);
+        }
+
         /// <summary>
         /// Start del mando 1 en la pantalla de inicio abre su menú principal.
         /// </summary>

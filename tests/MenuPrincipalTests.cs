@@ -13,7 +13,7 @@ namespace Pruebas
         public static IEnumerable StartIniciaSesionYAbreMenu(Escenario e)
         {
             yield return e.AbrirMenuPrincipal();
-            InfoJugador jugador = e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(0);
+            InfoJugador jugador = e.Jugador(0);
             Escenario.Comprobar(jugador.GetControladoPorUsr(), "el jugador 1 lo controla un usuario");
             Escenario.Comprobar(Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[Microsoft.Xna.Framework.PlayerIndex.One] != null, "sesión iniciada");
             Escenario.Comprobar(jugador.GetNombreUsuario() == Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[0].Gamertag, "nombre = gamertag");

@@ -26,7 +26,6 @@ namespace Pruebas
     public class MinijuegosDesbloqueadosTests
     {
         public const string PARTIDA_DESBLOQUEADA = "0|9";
-        const string RESULTADOS = "PANTALLA_MOSTRAR_RESULTADOS_MINIJUEGO";
 
         public static IEnumerable Jugar(Escenario e, int idMinijuego, int numJugadores = 1)
         {
@@ -44,29 +43,6 @@ namespace Pruebas
         static object Minijuego(Escenario e) { return e.Campo<object>("minijuegoActual"); }
 
         static T Campo<T>(object o, string nombre) { return Escenario.Campo<T>(o, nombre); }
-
-        /// <summary>
-        /// Lo que muestra la pantalla de resultados del jugador 1 (superado el nivel 1, +1000, y los puntos) y,
-        /// tras su A, lo que archiva: su récord y el de InfoMinijuegos del nivel 0, y su partida guardada.
-        /// </summary>
-        public static IEnumerable ComprobarVictoria(Escenario e, Tipo tipo, Func<double> puntosEsperados)
-        {
-            yield return e.EsperarEstado(RESULTADOS, 60);
-            InfoJugador jugador = e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(0);
-            InfoResultadoMinijuego r = jugador.GetInfoUltimoMinijuegoJugado();
-            double puntos = puntosEsperados();
-            Texto linea1 = Campo<Texto>(Campo<ControlResultadoPersonajeMinijuego[]>(e.Pantalla("pantallaMostrarResultados"), "controlResultadosPersonajes")[0], "textoLinea1");
-            Escenario.Comprobar(r.GetMinijuegoSuperado() && r.GetIncrementoPuntuacion() == puntos,
-                "resultado " + r.GetMinijuegoSuperado() + " " + r.GetIncrementoPuntuacion() + ", se esperaba " + puntos);
-            Escenario.Comprobar(linea1.GetTexto() == r.GetTextoComentarioResultado() && linea1.GetTexto().EndsWith(" 1.   (+1000)"), "texto mostrado");
-            yield return e.PulsarHastaSalirDe(RESULTADOS, Buttons.A);
-            GrupoPuntuaciones propio = jugador.GetMaximasPuntuacionesMinijuego(tipo, 0);
-            GrupoPuntuaciones global = e.Campo<InfoMinijuegos>("infoMinijuegos").GetMaximasPuntuacionesMinijuego(tipo, 0);
-            Escenario.Comprobar(propio.GetPuntuacion(0) == puntos && global.GetPuntuacion(0) == puntos &&
-                global.GetAutor(0) == jugador.GetNombreUsuario(), "récords del nivel 0");
-            string partida = File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "NeneMinigames Perfil1 data", "Perfil1.sav"));
-            Escenario.Comprobar(partida.Split('#')[2].Split('|')[InfoMinijuegos.TipoMinijuegoToInt(tipo)].Split('!')[0].Split(',')[0] == puntos.ToString(), "partida guardada: " + partida);
-        }
 
         /// <summary>
         /// Cada jugador cuenta en el tablero su pieza y lleva su cifra (empieza en 3) con toques del stick, y
@@ -108,7 +84,7 @@ namespace Pruebas
             yield return Jugar(e, 5);
             ControlObtenerCifras control = Campo<ControlObtenerCifras[]>(Minijuego(e), "controlesObtenerCifras")[0];
             yield return MarcarCifras(e, 1);
-            yield return ComprobarVictoria(e, Tipo.CONTAR, () => 1000 + (int)(1000.0 * control.GetTiempoCronometro() / 7000));
+            yield return MinijuegosTests.GanaYGuarda(e, InfoMinijuegos.TipoMinijuegoToInt(Tipo.CONTAR), p => p == 1000 + (int)(1000.0 * control.GetTiempoCronometro() / 7000));
         }
 
         /// <summary>
@@ -132,7 +108,7 @@ namespace Pruebas
             yield return e.Esperar(() => Campo<int>(barra, "incrementoFuerza") > 0 && Campo<int>(barra, "nivelFuerzaActual") == 60, "fuerza 60", 5);
             yield return e.Pulsar(0, Buttons.A, 1);
             Cronometro cronometro = Campo<Cronometro>(peonza, "cronometro");
-            yield return ComprobarVictoria(e, Tipo.PEONZA, () => 1000 + (int)(1000 * cronometro.GetTiempoRestanteJuego() / 5000));
+            yield return MinijuegosTests.GanaYGuarda(e, InfoMinijuegos.TipoMinijuegoToInt(Tipo.PEONZA), p => p == 1000 + (int)(1000 * cronometro.GetTiempoRestanteJuego() / 5000));
         }
 
         /// <summary>
@@ -181,7 +157,7 @@ namespace Pruebas
                 yield return 1;
             }
             yield return Soltar(e);
-            yield return ComprobarVictoria(e, Tipo.CALLEJERO, () => 1000 + (int)(1000 * visor.GetTiempoCronometro() / 12000));
+            yield return MinijuegosTests.GanaYGuarda(e, InfoMinijuegos.TipoMinijuegoToInt(Tipo.CALLEJERO), p => p == 1000 + (int)(1000 * visor.GetTiempoCronometro() / 12000));
         }
 
         /// <summary>
@@ -192,7 +168,7 @@ namespace Pruebas
         {
             yield return Jugar(e, 8);
             object m = Minijuego(e);
-            InfoJugador jugador = e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(0);
+            InfoJugador jugador = e.Jugador(0);
             Bicho[] bichos = Campo<Bicho[]>(m, "bichos").Take(Campo<int>(m, "numBichosMinijuego")).ToArray();
             Pajarito pajarito = Campo<Pajarito[]>(m, "pajaritos")[0];
             ContadorBichos contador = Campo<ContadorBichos[]>(m, "contadorBichos")[0];
@@ -206,7 +182,7 @@ namespace Pruebas
                 yield return 1;
             }
             yield return Soltar(e);
-            yield return ComprobarVictoria(e, Tipo.PAJARITOS, () => 1000 + 30 * contador.GetNumBichos());
+            yield return MinijuegosTests.GanaYGuarda(e, InfoMinijuegos.TipoMinijuegoToInt(Tipo.PAJARITOS), p => p == 1000 + 30 * contador.GetNumBichos());
         }
 
         /// <summary>
@@ -222,7 +198,7 @@ namespace Pruebas
                 Escenario.Comprobar(i < 60, "globo hinchado");
                 yield return e.Pulsar(0, Campo<int>(barra, "nivelAireActual") > 56 ? Buttons.A : Buttons.X, 1);
             }
-            yield return ComprobarVictoria(e, Tipo.HINCHAR_GLOBOS, () => 1000 + (int)(1000 * nene.GetTiempoCronometro() / 15000));
+            yield return MinijuegosTests.GanaYGuarda(e, InfoMinijuegos.TipoMinijuegoToInt(Tipo.HINCHAR_GLOBOS), p => p == 1000 + (int)(1000 * nene.GetTiempoCronometro() / 15000));
         }
 
         [Fact] public void ContarSeGana() { Escenario.Ejecutar("MinijuegosDesbloqueadosTests.Contar", Escenario.CarpetaConPartida(PARTIDA_DESBLOQUEADA)); }

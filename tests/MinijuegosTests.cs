@@ -25,24 +25,22 @@ namespace Pruebas
     /// </summary>
     public class MinijuegosTests
     {
-        static InfoJugador Jugador1(Escenario e) { return e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(0); }
-
         static Minijuego Actual(Escenario e) { return e.Campo<Minijuego>("minijuegoActual"); }
 
         /// <summary>
-        /// El jugador 1 ha ganado: la pantalla de resultados lo muestra, y al aceptarla sus puntos quedan como
+        /// El jugador 1 ha ganado el nivel 0: la pantalla de resultados lo muestra (nivel 1, +1000), y al aceptarla sus puntos quedan como
         /// récord del nivel 0 (suyo y global) y en su partida guardada.
         /// </summary>
-        static IEnumerable GanaYGuarda(Escenario e, int idMinijuego, Func<double, bool> puntosEsperados)
+        public static IEnumerable GanaYGuarda(Escenario e, int idMinijuego, Func<double, bool> puntosEsperados)
         {
             yield return e.EsperarEstado("PANTALLA_MOSTRAR_RESULTADOS_MINIJUEGO", 60);
-            InfoJugador jugador = Jugador1(e);
+            InfoJugador jugador = e.Jugador(0);
             InfoResultadoMinijuego resultado = jugador.GetInfoUltimoMinijuegoJugado();
             double puntos = resultado.GetIncrementoPuntuacion();
             Comprobar(resultado.GetMinijuegoSuperado() && puntosEsperados(puntos), "ganado con los puntos esperados: " + puntos);
             var control = Campo<ControlResultadoPersonajeMinijuego[]>(e.Pantalla("pantallaMostrarResultados"), "controlResultadosPersonajes")[0];
             string texto = Campo<Texto>(control, "textoLinea1").GetTexto();
-            Comprobar(texto == resultado.GetTextoComentarioResultado() && texto.StartsWith(Escenario.Traducir("Win")), "se muestra: " + texto);
+            Comprobar(texto == resultado.GetTextoComentarioResultado() && texto.StartsWith(Escenario.Traducir("Win")) && texto.EndsWith(" 1.   (+1000)"), "se muestra: " + texto);
             yield return e.PulsarHastaSalirDe("PANTALLA_MOSTRAR_RESULTADOS_MINIJUEGO", Buttons.A);
             InfoMinijuegos.TipoMinijuego tipo = InfoMinijuegos.IntoToTipoMinijuego(idMinijuego);
             GrupoPuntuaciones propio = jugador.GetMaximasPuntuacionesMinijuego(tipo, 0);
@@ -76,7 +74,7 @@ namespace Pruebas
             Agujero[] agujeros = Campo<Agujero[]>(topos, "agujeros");
             int[] marcadores = Campo<int[]>(topos, "marcadoresPuntuacion");
             Maza maza = Campo<Maza[]>(topos, "mazas")[0];
-            var color = Jugador1(e).GetModulacionColor();
+            var color = e.Jugador(0).GetModulacionColor();
             while (marcadores[0] < 10)
             {
                 Comprobar(EstadoDe(topos) == "JUGANDO", "10 golpes antes del fin del tiempo (van " + marcadores[0] + ")");
@@ -102,7 +100,7 @@ namespace Pruebas
             yield return e.IrAMinijuego(1, 0);
             Minijuego trileros = Actual(e);
             yield return e.Esperar(() => EstadoDe(trileros) == "SELECCIONAR_VASOS", "elegir vaso", 60);
-            string color = Jugador1(e).GetColor().ToString();
+            string color = e.Jugador(0).GetColor().ToString();
             int vaso = Array.FindIndex(Campo<Vaso[]>(trileros, "vasos"), v => v.GetContenido().ToString() == color);
             Nene_Minigames.Minijuegos.Trileros.Mano mano = Campo<Nene_Minigames.Minijuegos.Trileros.Mano[]>(trileros, "manos")[0];
             yield return Llevar(e, mano.GetNumVasoSenyalado, vaso, 5);
@@ -177,7 +175,7 @@ namespace Pruebas
             yield return e.IrAModo(2);
             yield return e.ElegirPersonajes(1);
             yield return e.EsperarEstado("PANTALLA_SELECCION_MINIJUEGO");
-            Comprobar(Guide.IsTrialMode && Jugador1(e).GetNumMinijuegosDesbloqueados() == 9, "en prueba, con todo desbloqueado");
+            Comprobar(Guide.IsTrialMode && e.Jugador(0).GetNumMinijuegosDesbloqueados() == 9, "en prueba, con todo desbloqueado");
             TextWriter consola = Console.Out;
             StringWriter avisos = new StringWriter();
             Console.SetOut(avisos);

@@ -19,7 +19,6 @@ namespace Pruebas
         static object Elem(object o, string campo, int i) { return ((Array)C(o, campo)).GetValue(i); }
         static string Est(object o) { return Escenario.EstadoDe(o); }
         static void Ok(bool condicion, string que) { Escenario.Comprobar(condicion, que); }
-        static InfoJugador Jugador(Escenario e, int j) { return e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(j); }
         static object Mapa(Escenario e) { return C(e.Pantalla("pantallaMapa"), "mapa"); }
         static string TipoMapa(Escenario e) { return C(Mapa(e), "tipoMapa").ToString(); }
         static int CasillaActual(Escenario e) { return (int)C(Mapa(e), "numCasillaActual"); }
@@ -37,7 +36,7 @@ namespace Pruebas
                 case "Minijuego_Trileros":
                     mano = Elem(mj, "manos", j);
                     if (Est(mj) != "SELECCIONAR_VASOS" || (bool)C(mano, "seleccionadoVaso")) return null;
-                    bool acierta = C(Elem(mj, "vasos", (int)C(mano, "numVasoSenyalado")), "contenido").ToString() == Jugador(e, j).GetColor().ToString();
+                    bool acierta = C(Elem(mj, "vasos", (int)C(mano, "numVasoSenyalado")), "contenido").ToString() == e.Jugador(j).GetColor().ToString();
                     return acierta == ganar ? Buttons.A : Buttons.DPadRight;
                 case "Minijuego_Duelo":
                     object duelo = Elem(mj, "minijuegosDueloIndividuales", j);
@@ -70,7 +69,7 @@ namespace Pruebas
         static Buttons? Eleccion(Escenario e, int j)
         {
             object pantalla = e.Pantalla("pantallaSeleccionMinijuego");
-            if (C(pantalla, "infoJugador") != Jugador(e, j)) return null;
+            if (C(pantalla, "infoJugador") != e.Jugador(j)) return null;
             int[] cartas = (int[])C(pantalla, "numRotulosMinijuegos");
             int elegida = new[] { 4, 2, 3, 1 }.Select(m => Array.IndexOf(cartas, m)).First(i => i >= 0);
             return (int)C(pantalla, "numRotuloSeleccionadoPorJugador") == elegida ? Buttons.A : Buttons.DPadRight;
@@ -133,9 +132,9 @@ namespace Pruebas
             yield return Guiar(e, 1, Es(e, "PANTALLA_INSTRUCCIONES"));
             Ok(e.Campo<object>("minijuegoActual").GetType().Name == "Minijuego_Topos", "la casilla 2 lanza Topos");
             yield return Guiar(e, 1, Es(e, "PANTALLA_MAPA"), j => false);
-            Ok(Jugador(e, 0).GetNumVidas() == 2, "Topos perdido: 2 vidas");
+            Ok(e.Jugador(0).GetNumVidas() == 2, "Topos perdido: 2 vidas");
             yield return Guiar(e, 1, () => CasillaActual(e) == 8 && EnMapa(e, "ESPERAR_JUGADORES_PULSEN_A"), null, 240);
-            Ok(Jugador(e, 0).GetNumVidas() == 2, "casillas 3 a 6 ganadas");
+            Ok(e.Jugador(0).GetNumVidas() == 2, "casillas 3 a 6 ganadas");
             yield return Guiar(e, 1, Es(e, "PANTALLA_SELECCION_MINIJUEGO"));
             Ok(Est(e.Pantalla("pantallaMapa")) == "TODOS_JUGADORES_PULSADO_A", "la casilla libre espera la elección");
         }
@@ -148,7 +147,7 @@ namespace Pruebas
         {
             yield return ArcadeTableroDia1(e);
             yield return Guiar(e, 1, () => TipoMapa(e) == "DIA_1_2" && EnMapa(e, "MOSTRAR_EVENTO_FIN_MAPA"), null, 600);
-            InfoJugador jugador = Jugador(e, 0);
+            InfoJugador jugador = e.Jugador(0);
             double puntuacion = jugador.GetPuntuacion();
             Ok(puntuacion > 0 && jugador.GetNumDiasDesbloqueados() == 0, "día jugado con puntos");
             yield return Guiar(e, 1, () => EnMapa(e, "MOSTRAR_ALERTA_DESBLOQUEADO_DIA"));
@@ -166,7 +165,7 @@ namespace Pruebas
             yield return Entrar(e, 0, 1);
             yield return Guiar(e, 1, () => EnMapa(e, "MOSTRAR_PANTALLA_SELECCION_DIA"));
             var seleccion = (PantallaSeleccionDia)C(e.Pantalla("pantallaMapa"), "pantallaSeleccionDia");
-            Ok(Jugador(e, 0).GetNumDiasDesbloqueados() == 1 && seleccion.GetNumDiaSeleccionado() == 1, "partida cargada: cursor en el día 2");
+            Ok(e.Jugador(0).GetNumDiasDesbloqueados() == 1 && seleccion.GetNumDiaSeleccionado() == 1, "partida cargada: cursor en el día 2");
             yield return Guiar(e, 1, () => Guide.IsVisible);
             object cuadro = typeof(Guide).GetField("cuadro", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             object idioma = typeof(InfoJugador).Assembly.GetType("Nene_Minigames.Idiomas.Idioma");
@@ -213,8 +212,8 @@ namespace Pruebas
             }
             yield return Guiar(e, 2, Es(e, "PANTALLA_MOSTRAR_PODIO_MODO_COMPETICION"));
             int[] puestos = e.Campo<InfoJugadores>("infoJugadores").GetPosicionJugadoresEnUltimoMinijuegoJugado();
-            Ok(Jugador(e, 0).GetPuntuacion() > 0 && Jugador(e, 1).GetPuntuacion() == 0, "el 1 lo gana todo; el 2, nada");
-            Ok(Jugador(e, 0).GetInfoUltimoMinijuegoJugado().GetIncrementoPuntuacion() == Jugador(e, 0).GetPuntuacion() && puestos[0] == 0 && puestos[1] != 0, "podio por puntuación total");
+            Ok(e.Jugador(0).GetPuntuacion() > 0 && e.Jugador(1).GetPuntuacion() == 0, "el 1 lo gana todo; el 2, nada");
+            Ok(e.Jugador(0).GetInfoUltimoMinijuegoJugado().GetIncrementoPuntuacion() == e.Jugador(0).GetPuntuacion() && puestos[0] == 0 && puestos[1] != 0, "podio por puntuación total");
             yield return Guiar(e, 2, Es(e, "PANTALLA_INICIO"));
         }
 
@@ -231,7 +230,7 @@ namespace Pruebas
             object minijuego = e.Campo<object>("minijuegoActual");
             Ok(minijuego.GetType().Name == "Minijuego_Hamburguesas" && (float)C(Elem(minijuego, "minijuegosIndividuales", 0), "nivelDificultad") == 2, "se juega lo elegido, al nivel 2");
             yield return Guiar(e, 1, Es(e, "PANTALLA_MOSTRAR_RESULTADOS_MINIJUEGO"));
-            Ok(Jugador(e, 0).GetInfoUltimoMinijuegoJugado().GetMinijuegoSuperado(), "hamburguesa completa");
+            Ok(e.Jugador(0).GetInfoUltimoMinijuegoJugado().GetMinijuegoSuperado(), "hamburguesa completa");
             yield return Guiar(e, 1, Es(e, "PANTALLA_MOSTRAR_PODIO"));
             yield return Guiar(e, 1, Es(e, "PANTALLA_SELECCION_MINIJUEGO"));
             Ok(seleccion.GetMinijuegoSeleccionado() == InfoMinijuegos.TipoMinijuego.HAMBURGUESAS, "la selección vuelve al último jugado");
@@ -248,10 +247,10 @@ namespace Pruebas
             Ok((int)C(intro, "numEscenaActual") == 0, "con A sólo del jugador 1 la escena no pasa");
             yield return PulsarHasta(e, 1, Buttons.A, () => (int)C(intro, "numEscenaActual") == 1, "con A de los dos pasa");
             yield return Guiar(e, 2, () => TipoMapa(e) == "DIA_1_1" && CasillaActual(e) == 3, j => false);
-            Ok(Jugador(e, 0).GetNumVidas() == 2 && Jugador(e, 1).GetNumVidas() == 2, "Topos perdido por los dos");
+            Ok(e.Jugador(0).GetNumVidas() == 2 && e.Jugador(1).GetNumVidas() == 2, "Topos perdido por los dos");
             yield return Guiar(e, 2, Es(e, "JUGANDO_MINIJUEGO"));
             yield return Guiar(e, 2, Es(e, "PANTALLA_MAPA"), j => j == 0);
-            Ok(Jugador(e, 0).GetNumVidas() == 2 && Jugador(e, 1).GetNumVidas() == 1, "cada uno pierde sus vidas");
+            Ok(e.Jugador(0).GetNumVidas() == 2 && e.Jugador(1).GetNumVidas() == 1, "cada uno pierde sus vidas");
         }
 
         /// <summary>El tablero del día 3 (juego completo, día 3 desbloqueado) da a la casilla 8 sus ocho escenas en orden.</summary>

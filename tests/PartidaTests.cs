@@ -30,7 +30,7 @@ namespace Pruebas
             yield return 2 * Escenario.FPS;
             Escenario.Comprobar(e.Estado() == "MOSTRANDO_DIALOGO_DESCONEXION_MANDOS", "el diálogo espera al mando");
             string texto = Escenario.Campo<Texto[]>(e.Campo<object>("dialogo"), "textosExplicativos")[0].GetTexto();
-            Escenario.Comprobar(texto.Contains(Jugador(e).GetNombreUsuario()), "el diálogo nombra al jugador: " + texto);
+            Escenario.Comprobar(texto.Contains(e.Jugador(0).GetNombreUsuario()), "el diálogo nombra al jugador: " + texto);
             e.mandos.Conectar(0);
             yield return e.Esperar(() => GamePad.GetState(PlayerIndex.One).IsConnected, "mando 1 reconectado", 5);
             yield return e.EsperarEstado("JUGANDO_MINIJUEGO", 5);
@@ -82,7 +82,7 @@ namespace Pruebas
             yield return e.AbrirMenuPrincipal();
             Escenario.Comprobar(RecordDuelo(e, 0) >= 1000, "récord cargado: " + RecordDuelo(e, 0));
             GrupoPuntuaciones global = e.Campo<InfoMinijuegos>("infoMinijuegos").GetMaximasPuntuacionesMinijuego(InfoMinijuegos.TipoMinijuego.DUELO, 0);
-            Escenario.Comprobar(global.GetPuntuacion(0) == RecordDuelo(e, 0) && global.GetAutor(0) == Jugador(e).GetNombreUsuario(), "récord en la tabla del minijuego");
+            Escenario.Comprobar(global.GetPuntuacion(0) == RecordDuelo(e, 0) && global.GetAutor(0) == e.Jugador(0).GetNombreUsuario(), "récord en la tabla del minijuego");
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace Pruebas
         public static IEnumerable CargarPartidaEstropeada(Escenario e)
         {
             yield return e.AbrirMenuPrincipal();
-            InfoJugador jugador = Jugador(e);
+            InfoJugador jugador = e.Jugador(0);
             Escenario.Comprobar(jugador.GetNumDiasDesbloqueados() == 5 && jugador.GetNumMinijuegosDesbloqueados() == 8, "desbloqueos " + jugador.GetNumDiasDesbloqueados() + " " + jugador.GetNumMinijuegosDesbloqueados());
             GrupoPuntuaciones dia = jugador.GetMaximasPuntuacionesDia(0);
             Escenario.Comprobar(dia.GetPuntuacion(0) == 100 && dia.GetPuntuacion(1) == 40 && dia.GetPuntuacion(2) == 0, "día 1 sin la pieza ilegible");
@@ -113,11 +113,9 @@ namespace Pruebas
             Escenario.Comprobar(MediaPlayer.Queue.ActiveSong != primera, "otra canción: " + MediaPlayer.Queue.ActiveSong.Name);
         }
 
-        private static InfoJugador Jugador(Escenario e) { return e.Campo<InfoJugadores>("infoJugadores").GetInfoJugador(0); }
-
         private static double RecordDuelo(Escenario e, int nivel)
         {
-            return Jugador(e).GetMaximasPuntuacionesMinijuego(InfoMinijuegos.TipoMinijuego.DUELO, nivel).GetPuntuacion(0);
+            return e.Jugador(0).GetMaximasPuntuacionesMinijuego(InfoMinijuegos.TipoMinijuego.DUELO, nivel).GetPuntuacion(0);
         }
 
         [Fact] public void DesconectarElMandoMuestraElDialogoYReconectarloReanuda() { Escenario.Ejecutar("PartidaTests.Desconexion"); }
