@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 
 namespace Nene_Minigames.Configuracion
 {
@@ -129,10 +130,10 @@ namespace Nene_Minigames.Configuracion
                 for (int i = 0; i < codigosNumericosPuntuaciones.Length; i++)
                 {
                     double puntuacion = 0;//Puntuación correspondiente
-                    // Pieces that fail to parse are skipped. Parsing uses the current culture, the
-                    // same as ToString, so a culture that uses comma as its decimal separator
-                    // would break the split on commas.
-                    if (double.TryParse(codigosNumericosPuntuaciones[i], out puntuacion))
+                    // Pieces that fail to parse are skipped. Parsing uses the invariant culture,
+                    // the same as ToString, so the decimal separator never clashes with the
+                    // split on commas.
+                    if (double.TryParse(codigosNumericosPuntuaciones[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out puntuacion))
                     {
                         // Every score loaded from the string gets the same author, because only
                         // the numbers are stored.
@@ -153,7 +154,7 @@ namespace Nene_Minigames.Configuracion
             {
                 if (i > 0)
                     cadena += ",";
-                cadena+=puntuaciones[i].ToString();
+                cadena+=puntuaciones[i].ToString(CultureInfo.InvariantCulture);
             }
 
             return cadena;
