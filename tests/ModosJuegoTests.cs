@@ -271,5 +271,22 @@ namespace Pruebas
         [Fact] public void EntrenamientoAlNivelElegido() { Escenario.Ejecutar("ModosJuegoTests.Entrenamiento"); }
         [Fact] public void ArcadeDosJugadoresVidasPropias() { Escenario.Ejecutar("ModosJuegoTests.ArcadeDosJugadores"); }
         [Fact] public void Dia3Casilla8ConOchoEscenas() { Escenario.Ejecutar("ModosJuegoTests.Dia3Casilla8", Escenario.CarpetaConPartida("2|5")); }
+
+        /// <summary>Dos empatados en cabeza comparten el puesto 0 y el siguiente queda en el 2; quien no gana nada no tiene puesto.</summary>
+        [Fact]
+        public void PuestosConEmpateSaltanElPuestoSiguiente()
+        {
+            InfoJugadores jugadores = new InfoJugadores();
+            double[] ganancias = { 500, 500, 300, 0 };
+            MethodInfo iniciarSesion = typeof(SignedInGamerCollection).GetMethod("Add", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < ganancias.Length; i++)
+            {
+                iniciarSesion.Invoke(Gamer.SignedInGamers, new object[] { jugadores.GetInfoJugador(i).GetPlayerIndex() });
+                jugadores.GetInfoJugador(i).SetControladoPorUsr(true);
+                jugadores.GetInfoJugador(i).GetInfoUltimoMinijuegoJugado().Reset(true, "", "", ganancias[i]);
+            }
+            jugadores.ActualizarPosicionesJugadoresEnUltimoMinijuegoJugado();
+            Assert.Equal(new[] { 0, 0, 2, int.MaxValue }, jugadores.GetPosicionJugadoresEnUltimoMinijuegoJugado());
+        }
     }
 }

@@ -143,8 +143,10 @@ namespace Nene_Minigames.Configuracion
 					resultadosTmp[i] = int.MinValue;
 			}
 
+			int siguientePosicion = 0;
 			for (int i = 0; i < resultadosTmp.Length; i++)
 			{
+				int posicionActual = siguientePosicion;
 				double maximaPuntuacion = int.MinValue;
 				for (int j = 0; j < resultadosTmp.Length; j++)
 				{
@@ -158,7 +160,8 @@ namespace Nene_Minigames.Configuracion
 				{
 					if (resultadosTmp[j] == maximaPuntuacion)
 					{
-						this.posicionJugadoresEnUltimoMinijuegoJugado[j] = i;
+						this.posicionJugadoresEnUltimoMinijuegoJugado[j] = posicionActual;
+						siguientePosicion++;
 						// A player already placed is sunk to the sentinel so the next pass finds
 						// the following best score.
 						resultadosTmp[j] = int.MinValue;
