@@ -42,6 +42,7 @@ namespace Pruebas
 
         /// <summary>
         /// Dos jugadores pierden el mando en el mismo fotograma: al reconectar ambos, el juego vuelve al minijuego.
+        /// Lo mismo si el mando se pierde con la pausa abierta: no se queda en la pausa.
         /// </summary>
         public static IEnumerable DesconexionDosMandos(Escenario e)
         {
@@ -52,6 +53,12 @@ namespace Pruebas
             yield return Escenario.FPS / 2;
             e.mandos.Conectar(0);
             e.mandos.Conectar(1);
+            yield return e.EsperarEstado("JUGANDO_MINIJUEGO", 5);
+            yield return e.Pulsar(0, Buttons.Start);
+            yield return e.EsperarEstado("PANTALLA_PAUSA", 5);
+            e.mandos.Desconectar(0);
+            yield return e.EsperarEstado("MOSTRANDO_DIALOGO_DESCONEXION_MANDOS", 5);
+            e.mandos.Conectar(0);
             yield return e.EsperarEstado("JUGANDO_MINIJUEGO", 5);
         }
 
@@ -119,7 +126,7 @@ namespace Pruebas
         }
 
         [Fact] public void DesconectarElMandoMuestraElDialogoYReconectarloReanuda() { Escenario.Ejecutar("PartidaTests.Desconexion"); }
-        [Fact] public void DosMandosDesconectadosALaVezReanudanAlReconectar() { Escenario.Ejecutar("PartidaTests.DesconexionDosMandos"); }
+        [Fact] public void DosMandosDesconectadosALaVezOEnPausaReanudanAlReconectar() { Escenario.Ejecutar("PartidaTests.DesconexionDosMandos"); }
         [Fact] public void MusicaLentaSigueTrasLaPrimeraCancion() { Escenario.Ejecutar("PartidaTests.MusicaLenta"); }
 
         [Fact]

@@ -193,7 +193,8 @@ namespace Nene_Minigames
                         if ( !gamePadState.IsConnected )
                         {
                             // Guardamos el estado anterior, para volver a este después más tarde
-                            estadoAnterior = estado;
+                            if ( estado != Estado.PANTALLA_PAUSA )
+                                estadoAnterior = estado;
 
                             // Ponemos el diálogo a punto y cambiamos de estado                           
                             dialogo.ResetDialogoDesconexionMandos();
