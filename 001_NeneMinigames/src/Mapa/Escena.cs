@@ -311,14 +311,19 @@ namespace Nene_Minigames.Mapa
                     break;
                 case Medalla.PLATA:
                     rectanguloOrigenImagen = new Rectangle(1074, 935, 64, 59);
-                    // Silver and bronze use x=312 when not flipped. When flipped they stay at x=0.
+                    // Silver and bronze use x=312 when not flipped. When flipped they take the
+                    // mirrored spot on the right side, as gold does (363 + 854 = 312 + 905).
                     if (espejado == SpriteEffects.None)
                         posicion.X = 312;
+                    else
+                        posicion.X = 905;
                     break;
                 case Medalla.BRONCE:
                     rectanguloOrigenImagen = new Rectangle(1138, 935, 64, 59);
                     if (espejado == SpriteEffects.None)
                         posicion.X = 312;
+                    else
+                        posicion.X = 905;
                     break;
             }
             fotogramaMedalla = new Fotograma(motorGrafico2D.CargarTextura("texturas\\mapa\\escenas\\personajes"), rectanguloOrigenImagen);
