@@ -43,7 +43,7 @@ namespace Nene_Minigames.Mapa
             //PARQUE
             CrearParque(9, motorGrafico2D);
             // Indexes 9, 11 and 13 are the park squares that each get a character and a dialogue.
-            // They are marked NO_JUGABLE, while index 12 between them is left as is.
+            // They are marked NO_JUGABLE, while index 12 between them is set to JUGADO_PEONZA below.
             casillas[9].SetTipoCasilla(Casilla.TipoCasilla.NO_JUGABLE);
             casillas[11].SetTipoCasilla(Casilla.TipoCasilla.NO_JUGABLE);
             casillas[13].SetTipoCasilla(Casilla.TipoCasilla.NO_JUGABLE);
@@ -53,9 +53,9 @@ namespace Nene_Minigames.Mapa
             // marked NO_JUGABLE.
             casillas[18].SetTipoCasilla(Casilla.TipoCasilla.NO_JUGABLE);
 
-            // The last square, index 19, is set to JUGADO_PEONZA. It has no pre-play event of its
-            // own. The end-of-day dialogue is held separately in eventoFinalMapa.
-            casillas[19].SetTipoCasilla(Casilla.TipoCasilla.JUGADO_PEONZA);
+            // Index 12, the top-spinning square in the park, is set to JUGADO_PEONZA. The
+            // end-of-day dialogue is held separately in eventoFinalMapa.
+            casillas[12].SetTipoCasilla(Casilla.TipoCasilla.JUGADO_PEONZA);
 
             //PERSONAJES
             casillas[9].SetPersonajeAncladoCasilla(Casilla.Personaje.RISAS,    new Vector2(135,17), SpriteEffects.FlipHorizontally, 0.9f);
@@ -143,9 +143,8 @@ namespace Nene_Minigames.Mapa
                 Idiomas.Idioma.Traducir("d02C_c12_05"),Escena.Personaje.NINI );
             e12[6] = new Escena(infoJugadores, motorGrafico2D, Escena.ImagenEscenario.PARQUE,Escena.ImagenPersonaje.NENE,      Escena.ImagenPersonaje.NULL, Escena.ImagenObjeto.NULL,
                 Idiomas.Idioma.Traducir("d02C_c12_06"),Escena.Personaje.NENE);
-            // Index 12 gets a pre-play event but keeps its default square type and has no anchored
-            // character, unlike indexes 9, 11 and 13. This is the only event square on the map
-            // left as it is.
+            // Index 12 gets a pre-play event and is set to JUGADO_PEONZA above, but has no anchored
+            // character, unlike indexes 9, 11 and 13.
             casillas[12].SetEventoAntesDeJugar(new Evento(e12));
             #endregion
             #region 23 - PARQUE Que quieres ser
