@@ -256,7 +256,7 @@ namespace Nene_Minigames.Minijuegos.Duelo
                     break;
 
                 case Estado.ESPERAR_RECIBIR_GLOBAZOS:
-                    bool haAcabadoRebentarGlobo = false;
+                    bool haAcabadoRebentarGlobo = !nene_izda.GetControladoPorUsr();
 
                     if (nene_izda.GetControladoPorUsr())
                     {
