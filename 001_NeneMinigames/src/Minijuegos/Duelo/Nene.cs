@@ -274,7 +274,7 @@ namespace Nene_Minigames.Minijuegos.Duelo
                 fotograma_brazo_derecho_quieto.SetPosicion(new Vector2(posicion.X + 37 * escala, posicion.Y + 208 * escala));
                 animacion_brazo_sacar_globo.SetPosicion(new Vector2(posicion.X - 55 * escala, posicion.Y + 182 * escala));
                 animacion_brazo_ocultar_globo.SetPosicion(new Vector2(posicion.X - 55 * escala, posicion.Y + 182 * escala));
-                fotograma_brazo_mostrando_globo.SetPosicion(new Vector2(posicion.X + 55 * escala, posicion.Y + 182 * escala));
+                fotograma_brazo_mostrando_globo.SetPosicion(new Vector2(posicion.X - 55 * escala, posicion.Y + 182 * escala));
                 fotograma_cara_normal.SetPosicion(new Vector2(posicion.X + 25 * escala, posicion.Y + 113 * escala));
                 fotograma_cara_alegre.SetPosicion(new Vector2(posicion.X + 25 * escala, posicion.Y + 113 * escala));
                 fotograma_cara_enfado.SetPosicion(new Vector2(posicion.X + 25 * escala, posicion.Y + 113 * escala));
@@ -536,7 +536,7 @@ namespace Nene_Minigames.Minijuegos.Duelo
                         if (espejado == SpriteEffects.None)
                             animacion_globo.SetPosicion(new Vector2(posicion.X + 150 * escala, posicion.Y + 130 * escala));
                         else
-                            animacion_globo.SetPosicion(new Vector2(posicion.X + 150 * escala, posicion.Y + 130 * escala));
+                            animacion_globo.SetPosicion(new Vector2(posicion.X - 85 * escala, posicion.Y + 130 * escala));
 
                         animacion_globo.Draw(spriteBatch, gameTime, regionEnPantalla);
                         fotograma_brazo_mostrando_globo.Draw(spriteBatch, gameTime, regionEnPantalla);
@@ -547,14 +547,17 @@ namespace Nene_Minigames.Minijuegos.Duelo
                         switch (animacion_brazo_ocultar_globo.GetNumFotogramaActual())
                         {
                             case 0:
-                                animacion_globo.SetPosicion(new Vector2(posicion.X + 130 * escala, posicion.Y + 140 * escala));
+                                if (espejado == SpriteEffects.None)
+                                    animacion_globo.SetPosicion(new Vector2(posicion.X + 130 * escala, posicion.Y + 140 * escala));
+                                else
+                                    animacion_globo.SetPosicion(new Vector2(posicion.X - 65 * escala, posicion.Y + 140 * escala));
                                 break;
 
                             case 1:
                                 if (espejado == SpriteEffects.None)
                                     animacion_globo.SetPosicion(new Vector2(posicion.X + 105 * escala, posicion.Y + 175 * escala));
                                 else
-                                    animacion_globo.SetPosicion(new Vector2(posicion.X + 105 * escala, posicion.Y + 175 * escala));
+                                    animacion_globo.SetPosicion(new Vector2(posicion.X - 40 * escala, posicion.Y + 175 * escala));
                                 break;
                         }
                         animacion_globo.Draw(spriteBatch, gameTime, regionEnPantalla);
