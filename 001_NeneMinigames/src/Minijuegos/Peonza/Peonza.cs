@@ -313,15 +313,16 @@ namespace Nene_Minigames.Minijuegos.Peonza
                 case Estado.LANZAMIENTO_EXACTO_FIN:
                     // Stars update every frame, outside the 50 ms gate.
                     lluviaEstrellas.Update(gameTime);
-                    // ultimoInstante is never renewed in this state, so the gate stays open after
-                    // the first pass while elapsed milliseconds stay at 50 or more.
-                    if (gameTime.TotalGameTime.Subtract(ultimoInstante).Milliseconds >= 50)
+                    // ultimoInstante is renewed on each pass, so the circle advances once every
+                    // 50 ms of total elapsed time.
+                    if (gameTime.TotalGameTime.Subtract(ultimoInstante).TotalMilliseconds >= 50)
                     {
                         // Angle wraps at 2π so it stays small; the path is an ellipse 15 wide and
                         // 10 high, times the scale.
                         angulo = (angulo + velocidadAngular) % (float)(Math.PI * 2.0f);
                         fotogramaPeonza.SetPosicion(new Vector2(posicionCentroGiroPeonzaExacto.X + (float)Math.Cos(angulo) * (15.0f * fotogramaPeonza.GetEscala()),
                             posicionCentroGiroPeonzaExacto.Y + (float)Math.Sin(angulo) * (10.0f * fotogramaPeonza.GetEscala())));
+                        ultimoInstante = gameTime.TotalGameTime;
                     }
                     break;
                 case Estado.LANZAMIENTO_FUERTE:
