@@ -366,7 +366,8 @@ namespace Nene_Minigames.Minijuegos.Trileros
                                 case InfoJugador.ColorJugador.VERDE: vasoSeleccionadoCorrectamente = vasos[manos[i].GetNumVasoSenyalado()].GetContenido() == Vaso.Contenido.VERDE; break;
                                 case InfoJugador.ColorJugador.AMARILLO: vasoSeleccionadoCorrectamente = vasos[manos[i].GetNumVasoSenyalado()].GetContenido() == Vaso.Contenido.AMARILLO; break;
                             }
-                            if (vasoSeleccionadoCorrectamente && this.infoJugadores.GetInfoJugador(i).GetControladoPorUsr()) auxFianlizadosCorrectamente[i] = 1;
+                            vasoSeleccionadoCorrectamente = vasoSeleccionadoCorrectamente && this.infoJugadores.GetInfoJugador(i).GetControladoPorUsr();
+                            if (vasoSeleccionadoCorrectamente) auxFianlizadosCorrectamente[i] = 1;
 
                             //Guardamos el resultado del minijuego en la estructura de datos de InfoJugador
                             InfoResultadoMinijuego infoMinijuego = infoJugadores.GetInfoJugador(i).GetInfoUltimoMinijuegoJugado();
