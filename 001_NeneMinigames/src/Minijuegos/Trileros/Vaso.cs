@@ -218,8 +218,9 @@ public class Vaso {
                     this.fotogramaVaso.SetPosicion(posicionActual);
                     // Snapping to the destination removes the float drift of the repeated
                     // increments; a move to the current column makes incrementoX zero and the arc
-                    // divide by zero, and this test never ends it.
-                    if ((incrementoX > 0 && posicionActual.X >= this.posicionDestino.X) ||
+                    // divide by zero, and this test ends it at once.
+                    if (incrementoX == 0 ||
+                        (incrementoX > 0 && posicionActual.X >= this.posicionDestino.X) ||
                         (incrementoX < 0 && posicionActual.X <= this.posicionDestino.X)) {
                         this.fotogramaVaso.SetPosicion(new Vector2(this.posicionDestino.X, this.posicionDestino.Y));
                         this.fotogramaVaso.SetEscala(1);
