@@ -127,9 +127,10 @@ namespace Nene_Minigames.SeleccionPersonaje
             {
                 for (int i = 0; i < coloresDisponibles.Length; i++)
                 {
-                    // Only players already under human control lock their color. A color held by a
+                    // Only other players already under human control lock their color. A color held by a
                     // panel nobody controls stays selectable.
-                    if (infoJugadores.GetInfoJugador(i).GetControladoPorUsr())
+                    if (infoJugadores.GetInfoJugador(i).GetControladoPorUsr() &&
+                        infoJugadores.GetInfoJugador(i).GetPlayerIndex() != this.infoJugador.GetPlayerIndex())
                     {
                         int index = InfoJugador.ColorJugadorToInt(infoJugadores.GetInfoJugador(i).GetColor());
                         // The locked tile art replaces the color's own image, and Reset always
