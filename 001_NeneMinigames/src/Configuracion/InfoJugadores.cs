@@ -91,14 +91,14 @@ namespace Nene_Minigames.Configuracion
 		/// </summary>
 		public InfoJugador GetInfoJugadorPrimeroEliminado()
 		{
-			int primeroControladoPorUsr = 0;
+			int primeroEliminado = 0;
 			for (int i = InfoJugadores.NUM_MAX_JUGADORES - 1; i >= 0; i--)
 			{
 				if (this.infoJugadores[i].GetEliminado())
-					primeroControladoPorUsr = i;
+					primeroEliminado = i;
 			}
 
-			return this.infoJugadores[primeroControladoPorUsr];
+			return this.infoJugadores[primeroEliminado];
 		}
 
 		public int GetCuantosJugadoresActivosHayDeColor(InfoJugador.ColorJugador colorJugador)

@@ -356,8 +356,8 @@ namespace Nene_Minigames.Mapa
             Escena[] escenasInicio;
             Random rand = new Random();
             // Random.Next(0, 3) gives 0, 1 or 2. Value 0 is handled by the default branch.
-            int tipoMapa = rand.Next(0, 3);
-            switch (tipoMapa)
+            int numIntro = rand.Next(0, 3);
+            switch (numIntro)
             {
                 case 1:
                     escenasInicio = new Escena[4];

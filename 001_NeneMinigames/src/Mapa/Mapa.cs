@@ -127,14 +127,14 @@ namespace Nene_Minigames.Mapa
             CentrarTablero(desplazamiento, 0);
 
             // Con esto es que voy a indicar que personajes van a aparecer sobre la casilla.
-            int numJugadoresUsrControladorPorMaquina = infoJugadores.GetNumJugadoresControladosPorUsrs();
+            int numJugadoresControladosPorUsr = infoJugadores.GetNumJugadoresControladosPorUsrs();
             // These arrays are sized by the count of user-controlled players, and the switch below
             // fills them only for 1 to 4. With zero such players, the later reads of element 0 and
             // of the last element throw, so Reset needs at least one user-controlled player.
-            Vector2[] posPersonajesSobreCasilla = new Vector2[numJugadoresUsrControladorPorMaquina];
-            float[] escalaPersonajesSobreCasilla = new float[numJugadoresUsrControladorPorMaquina];
+            Vector2[] posPersonajesSobreCasilla = new Vector2[numJugadoresControladosPorUsr];
+            float[] escalaPersonajesSobreCasilla = new float[numJugadoresControladosPorUsr];
 
-            switch (numJugadoresUsrControladorPorMaquina)
+            switch (numJugadoresControladosPorUsr)
             {
                 case 1:
                     posPersonajesSobreCasilla[0] = new Vector2(660, 208);
@@ -166,19 +166,18 @@ namespace Nene_Minigames.Mapa
             // Estos son los nenes.
             for (int i = 0; i < nenes.Length; i++) nenes[i].SetVisible(false);
 
-            int indiceNeneControladoPorMaquina = 0;
+            int indiceNeneControladoPorUsr = 0;
             for (int i = 0; i < nenes.Length; i++)
             {
                 if (infoJugadores.GetInfoJugador(i).GetControladoPorUsr())
                 {
                     // The slot index advances only for players controlled by a user, so the
-                    // visible nenes take consecutive slots whatever their player index is. The
-                    // name says machine, but the test is GetControladoPorUsr.
-                    nenes[i].Reset(infoJugadores.GetInfoJugador(i), posPersonajesSobreCasilla[indiceNeneControladoPorMaquina], escalaPersonajesSobreCasilla[indiceNeneControladoPorMaquina]);
+                    // visible nenes take consecutive slots whatever their player index is.
+                    nenes[i].Reset(infoJugadores.GetInfoJugador(i), posPersonajesSobreCasilla[indiceNeneControladoPorUsr], escalaPersonajesSobreCasilla[indiceNeneControladoPorUsr]);
                     nenes[i].SetVisible(true);
                     nenes[i].SetMedalla(PersonajeSecundario.TipoMedalla.NULL, Vector2.Zero);
 
-                    indiceNeneControladoPorMaquina++;
+                    indiceNeneControladoPorUsr++;
                 }
                 else
                 {

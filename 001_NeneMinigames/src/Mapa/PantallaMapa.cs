@@ -642,7 +642,7 @@ namespace Nene_Minigames.Mapa
                             break;
                     }
                     bool algunJugadorDesbloqueaDiaSiguiente = false;
-                    string nombresJugadoresDesbloqueaMinijuego = "";
+                    string nombresJugadoresDesbloqueanDia = "";
 
                     for (int i = 0; i < Configuracion.InfoJugadores.NUM_MAX_JUGADORES; ++i)
                     {
@@ -656,7 +656,7 @@ namespace Nene_Minigames.Mapa
                             {
                                 // The list of names keeps a trailing ", " after the last name, and
                                 // it is shown as it is in the alert.
-                                nombresJugadoresDesbloqueaMinijuego += infoJugadores.GetInfoJugador(i).GetNombreUsuario() + ", ";
+                                nombresJugadoresDesbloqueanDia += infoJugadores.GetInfoJugador(i).GetNombreUsuario() + ", ";
                                 infoJugador.SetNumDiasDesbloqueados(numDiaSiguiente);
                                 hayQueGuardarInfoJugador[i] = true;
                                 algunJugadorDesbloqueaDiaSiguiente = true;
@@ -668,7 +668,7 @@ namespace Nene_Minigames.Mapa
                     // above can never be true, since the day count is never below 0.
                     if (algunJugadorDesbloqueaDiaSiguiente && numDiaSiguiente > 0)
                     {
-                        dialogo.ResetDialogoDiaDesbloqueado(numDiaSiguiente, nombresJugadoresDesbloqueaMinijuego);
+                        dialogo.ResetDialogoDiaDesbloqueado(numDiaSiguiente, nombresJugadoresDesbloqueanDia);
                         estado = Estado.MOSTRAR_ALERTA_DESBLOQUEADO_DIA;
                     }
                     else

@@ -16,9 +16,6 @@ namespace Nene_Minigames.Minijuegos
     {
         #region PROPIEDADES_ESTATICAS
         private static Random random = new Random();
-        /// <summary>
-        /// The width constant is also reused below as the 150 component of the tint colours.
-        /// </summary>
         private const int ANCHO_TILE_FONDO = 150;
         private const int ALTO_TILE_FONDO = 193;
         private static Vector2 posicionOrigen = Vector2.Zero;
@@ -26,7 +23,7 @@ namespace Nene_Minigames.Minijuegos
         private static Color modulacionColorActual = Color.White;
         private static Color modulacionColorOrigen = Color.White;
         private static Color modulacionColorDestino = Color.White;
-        private static TimeSpan instanteInicioMostrarFinTiempo = TimeSpan.Zero;
+        private static TimeSpan ultimoInstante = TimeSpan.Zero;
         #endregion
 
         private MiTextura2D miTextura2D = null;
@@ -82,7 +79,7 @@ namespace Nene_Minigames.Minijuegos
         {
             // Milliseconds is only the sub-second component of the elapsed time, so a step happens
             // when that part reaches 130.
-            if (gameTime.TotalGameTime.Subtract(instanteInicioMostrarFinTiempo).Milliseconds >= 130)
+            if (gameTime.TotalGameTime.Subtract(ultimoInstante).Milliseconds >= 130)
             {
                 // Moves the origin one pixel per step and wraps it into the range [-width, 0), so
                 // tiling from a negative start always covers the left and top edges.
@@ -113,14 +110,14 @@ namespace Nene_Minigames.Minijuegos
                     {
                         switch (random.Next(0, 4))
                         {
-                            case 0: modulacionColorDestino = new Color(ANCHO_TILE_FONDO, ANCHO_TILE_FONDO, 255); break;
-                            case 1: modulacionColorDestino = new Color(255, ANCHO_TILE_FONDO, ANCHO_TILE_FONDO); break;
-                            case 2: modulacionColorDestino = new Color(ANCHO_TILE_FONDO, 255, ANCHO_TILE_FONDO); break;
-                            case 3: modulacionColorDestino = new Color(255, 255, ANCHO_TILE_FONDO); break;
+                            case 0: modulacionColorDestino = new Color(150, 150, 255); break;
+                            case 1: modulacionColorDestino = new Color(255, 150, 150); break;
+                            case 2: modulacionColorDestino = new Color(150, 255, 150); break;
+                            case 3: modulacionColorDestino = new Color(255, 255, 150); break;
                         }
                     }
                 }
-                instanteInicioMostrarFinTiempo = gameTime.TotalGameTime;
+                ultimoInstante = gameTime.TotalGameTime;
             }
             // Tiles are drawn from the shifted origin until the region's right and bottom edges
             // are passed.

@@ -185,28 +185,28 @@ namespace Nene_Minigames.Resultados
             // never picked again.
             for (int i = 0; i < this.textoPosicionesRanking.Length; i++)
             {
-                int maxIndice = int.MaxValue;
-                int maxIndiceAssoc = 0;
+                int minPosicion = int.MaxValue;
+                int jugadorMinPosicion = 0;
 
                 // encontramos la posicion mínima
                 for(int j = 0; j < ordenConEmpates.Length; j++)
                 {
-                    if (ordenConEmpates[j] < maxIndice)
+                    if (ordenConEmpates[j] < minPosicion)
                     {
-                        maxIndice = ordenConEmpates[j];
-                        maxIndiceAssoc = j;
+                        minPosicion = ordenConEmpates[j];
+                        jugadorMinPosicion = j;
                     }
                 }
 
                 // A value of NUM_MAX_JUGADORES or more means no place. Players not controlled by a
                 // user are listed as not having played, in grey. Users are listed as not having
                 // completed the minigame, in their own colour.
-                if (maxIndice >= InfoJugadores.NUM_MAX_JUGADORES)
+                if (minPosicion >= InfoJugadores.NUM_MAX_JUGADORES)
                 {
-                    if (!this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetControladoPorUsr())
+                    if (!this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetControladoPorUsr())
                     {
                         this.textoPosicionesRanking[i].SetTexto(
-                             this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetNombreUsuario()
+                             this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetNombreUsuario()
                              + " " + Idioma.Traducir("NoHaJugado"));
 
                         this.textoPosicionesRanking[i].SetColor(new Color(180, 180, 180));
@@ -215,10 +215,10 @@ namespace Nene_Minigames.Resultados
                     else
                     {
                         this.textoPosicionesRanking[i].SetTexto(
-                             this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetNombreUsuario()
+                             this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetNombreUsuario()
                              + " " + Idioma.Traducir("NoSuperadoMinijuego"));
 
-                        this.textoPosicionesRanking[i].SetColor(this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetModulacionColor());
+                        this.textoPosicionesRanking[i].SetColor(this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetModulacionColor());
                         this.textoPosicionesRanking[i].SetColorSombra(Color.Black);
                     }
                 }
@@ -227,10 +227,10 @@ namespace Nene_Minigames.Resultados
                     // The line reads as the place, the name and the score gain. For example: "1º -
                     // name (+5)".
                     this.textoPosicionesRanking[i].SetTexto(
-                     (maxIndice + 1).ToString() + "º - " + this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetNombreUsuario() +
-                     " (+" + this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetInfoUltimoMinijuegoJugado().GetIncrementoPuntuacion() + ")");
+                     (minPosicion + 1).ToString() + "º - " + this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetNombreUsuario() +
+                     " (+" + this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetInfoUltimoMinijuegoJugado().GetIncrementoPuntuacion() + ")");
 
-                    this.textoPosicionesRanking[i].SetColor(this.infoJugadores.GetInfoJugador(maxIndiceAssoc).GetModulacionColor());
+                    this.textoPosicionesRanking[i].SetColor(this.infoJugadores.GetInfoJugador(jugadorMinPosicion).GetModulacionColor());
                     this.textoPosicionesRanking[i].SetColorSombra(Color.Black);
                 }
 
@@ -239,7 +239,7 @@ namespace Nene_Minigames.Resultados
                 int offsetSombra = 3;
                 // First place uses the largest font, second and third a medium one, and everyone
                 // else, including players with no place, the small font with a thinner shadow.
-                switch (maxIndice)
+                switch (minPosicion)
                 {
                     case 0:
                         strFuente = "fuentes\\fuente_40";
@@ -263,7 +263,7 @@ namespace Nene_Minigames.Resultados
 
                 this.textoPosicionesRanking[i].SetDistanciaSombra(offsetSombra);
 
-                ordenConEmpates[maxIndiceAssoc] = int.MaxValue;
+                ordenConEmpates[jugadorMinPosicion] = int.MaxValue;
             }
 
             // A zero timestamp makes the first Update change the body colours immediately.

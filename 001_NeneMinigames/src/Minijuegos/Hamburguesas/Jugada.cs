@@ -60,10 +60,10 @@ namespace Nene_Minigames.Minijuegos.Hamburguesas
 
             // The aura's source rectangle is fixed, so it is centred once here; at scale 1 it
             // spans 425 by 159 around the centre point.
-            Vector2 posArgB =
+            Vector2 posicionAura =
                 new Vector2(posicionCentroIngrediente.X - fotogramaAura.GetAncho()/2,
                             posicionCentroIngrediente.Y - fotogramaAura.GetAlto()/2);
-            this.fotogramaAura.SetPosicion(posArgB);
+            this.fotogramaAura.SetPosicion(posicionAura);
 
             // An empty ingredientes array hides everything at once, because index 0 is already
             // past the end.

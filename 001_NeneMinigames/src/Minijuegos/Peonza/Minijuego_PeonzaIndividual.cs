@@ -85,27 +85,27 @@ namespace Nene_Minigames.Minijuegos.Peonza
             int numVueltasIniciales = Minijuego_Peonza.GetNumVueltasIniciales((int)this.nivelDificultad);
             // The default of 60 is kept for levels outside 0 to 5. Each step up in difficulty
             // takes 6 off, so 0 gives 60 and 5 gives 30.
-            int numPulsacionesParaElLanzamiento = 60;
+            int altoBarraFuerzaOk = 60;
             duracionSegundosMinijuego = Minijuego_Peonza.GetDuracionSegundosMinijuego((int)this.nivelDificultad);
             switch ((int)nivelDificultad)
             {
                 case 0:
-                    numPulsacionesParaElLanzamiento = 60;
+                    altoBarraFuerzaOk = 60;
                     break;
                 case 1:
-                    numPulsacionesParaElLanzamiento = 54;
+                    altoBarraFuerzaOk = 54;
                     break;
                 case 2:
-                    numPulsacionesParaElLanzamiento = 48;
+                    altoBarraFuerzaOk = 48;
                     break;
                 case 3:
-                    numPulsacionesParaElLanzamiento = 42;
+                    altoBarraFuerzaOk = 42;
                     break;
                 case 4:
-                    numPulsacionesParaElLanzamiento = 36;
+                    altoBarraFuerzaOk = 36;
                     break;
                 case 5:
-                    numPulsacionesParaElLanzamiento = 30;
+                    altoBarraFuerzaOk = 30;
                     break;
             }
 
@@ -115,7 +115,7 @@ namespace Nene_Minigames.Minijuegos.Peonza
             // Primero ponemos el punto de lanzamiento (y el de enrollado)
             this.peonza.Reset(this.infoJugador, numVueltasIniciales, new Vector2(posicionMinijuego.X + POSX_LED * escala, posicionMinijuego.Y + POSY_LED * escala), escala);
             this.contadorVueltas.Reset(this.infoJugador, new Vector2(posicionMinijuego.X + 712 * escala, posicionMinijuego.Y + 288 * escala), escala);
-            this.barraFuerza.Reset(numPulsacionesParaElLanzamiento, this.infoJugador.GetColor(), new Vector2(posicionMinijuego.X + POSX_AVISOFUERZA * escala, posicionMinijuego.Y + POSY_AVISOFUERZA * escala), escala);
+            this.barraFuerza.Reset(altoBarraFuerzaOk, this.infoJugador.GetColor(), new Vector2(posicionMinijuego.X + POSX_AVISOFUERZA * escala, posicionMinijuego.Y + POSY_AVISOFUERZA * escala), escala);
 
             // Texto de accion e inicializamos la cuenta atras
             if (escala < 1.0f)

@@ -415,8 +415,8 @@ namespace Nene_Minigames.Minijuegos.Topos
                     // This counts the figures that are up: entering, leaving or in the PAJARITOS
                     // state. It also counts, per player, how many of those figures carry that
                     // player's colour.
-                    int numNenesOcultos = 0;
-                    int[] numNenesOcultosColorJugador = new int[InfoJugadores.NUM_MAX_JUGADORES];
+                    int numNenesAsomados = 0;
+                    int[] numNenesAsomadosColorJugador = new int[InfoJugadores.NUM_MAX_JUGADORES];
                     for (int i = 0; i < agujeros.Length; i++)
                     {
                         agujeros[i].Update(gameTime);
@@ -424,11 +424,11 @@ namespace Nene_Minigames.Minijuegos.Topos
                         if (agujeros[i].GetEstadoNene() == Nene.Estado.ENTRANDO_AGUJERO || agujeros[i].GetEstadoNene() == Nene.Estado.SALIENDO_AGUJERO ||
                             agujeros[i].GetEstadoNene() == Nene.Estado.PAJARITOS)
                         {
-                            numNenesOcultos++;
-                            for (int j = 0; j < numNenesOcultosColorJugador.Length; j++)
+                            numNenesAsomados++;
+                            for (int j = 0; j < numNenesAsomadosColorJugador.Length; j++)
                             {
                                 if (agujeros[i].GetModulacionColorNene() == this.infoJugadores.GetInfoJugador(j).GetModulacionColor())
-                                    numNenesOcultosColorJugador[j] ++;
+                                    numNenesAsomadosColorJugador[j] ++;
                             }
                         }
                     }
@@ -436,7 +436,7 @@ namespace Nene_Minigames.Minijuegos.Topos
                     /// Comprobamos la cantidad de nenes asomados.
                     /// Si no llega a cierto valor, hacemos que aparezcan nenes en algunos de los agujeros ocultos que queden hasta llegar a la máxima
                     /// cantidad que queremos que sea visible.
-                    if (numNenesOcultos < this.numMaxNenesAsomados)
+                    if (numNenesAsomados < this.numMaxNenesAsomados)
                     {
                         for (int i=0; i<InfoJugadores.NUM_MAX_JUGADORES; i++)
                         {
@@ -444,7 +444,7 @@ namespace Nene_Minigames.Minijuegos.Topos
                             {
                                 // Only players controlled by a user get figures in their colour.
                                 // Machine slots are skipped.
-                                while (numNenesOcultosColorJugador[i] < this.numMaxNenesAsomadosColorJugador)
+                                while (numNenesAsomadosColorJugador[i] < this.numMaxNenesAsomadosColorJugador)
                                 {
                                     int agujeroDestino = random.Next(0, 9);
                                     /// Buscamos el agujero oculto
@@ -456,13 +456,13 @@ namespace Nene_Minigames.Minijuegos.Topos
                                     agujeros[agujeroDestino].AsomarNene(this.infoJugadores.GetInfoJugador(i).GetModulacionColor());
                                     // Both counters go up, so that the figures in a player's
                                     // colour also count against the general limit.
-                                    numNenesOcultosColorJugador[i]++;
-                                    numNenesOcultos ++;
+                                    numNenesAsomadosColorJugador[i]++;
+                                    numNenesAsomados ++;
                                 }
                             }
                         }                        
 
-                        while (numNenesOcultos < this.numMaxNenesAsomados)
+                        while (numNenesAsomados < this.numMaxNenesAsomados)
                         {
                             int agujeroDestino = random.Next(0, 9);
                             /// Buscamos el agujero oculto
@@ -472,7 +472,7 @@ namespace Nene_Minigames.Minijuegos.Topos
                             }
 
                             agujeros[agujeroDestino].AsomarNene(Color.White);
-                            numNenesOcultos++;
+                            numNenesAsomados++;
                         }
                     }
 

@@ -80,31 +80,31 @@ public class Vaso {
             case Contenido.AZUL:
                 this.fotogramaContenido.SetRectanguloOrigenImagen(new Rectangle(151,
                                                                                 86,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO, MAX_AMPLITUD_Y_MVTO_VASO));
+                                                                                75, 75));
                 this.fotogramaContenido.SetVisible(true);
                 break;
 
             case Contenido.ROJO:
                 this.fotogramaContenido.SetRectanguloOrigenImagen(new Rectangle(226,
                                                                                 86,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO));
+                                                                                75,
+                                                                                75));
                 this.fotogramaContenido.SetVisible(true);
                 break;
 
             case Contenido.VERDE:
                 this.fotogramaContenido.SetRectanguloOrigenImagen(new Rectangle(301,
                                                                                 86,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO));
+                                                                                75,
+                                                                                75));
                 this.fotogramaContenido.SetVisible(true);
                 break;
 
             case Contenido.AMARILLO:
                 this.fotogramaContenido.SetRectanguloOrigenImagen(new Rectangle(376,
                                                                                 86,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO,
-                                                                                MAX_AMPLITUD_Y_MVTO_VASO));
+                                                                                75,
+                                                                                75));
                 this.fotogramaContenido.SetVisible(true);
                 break;
         }
