@@ -400,13 +400,13 @@ namespace Nene_Minigames.Minijuegos.Callejero
 
                                 fraseTiempo = Nene_Minigames.Idiomas.Idioma.Traducir("TeHanSobrado") + " " + this.visoresPtoControl[a].GetStrTiempoCronometro()
                                         + " " + Nene_Minigames.Idiomas.Idioma.Traducir("Segundos") + Nene_Minigames.Idiomas.Idioma.Traducir("TeHanSobrado2") 
-                                        + ".    (+" + ((int)(1000 * (((double)this.visoresPtoControl[a].GetTiempoCronometro()) / ((double)(GetDuracionSegundosMinijuego((int)nivelDificultad) * 1000))))) + ")";
+                                        + ".    (+" + ((int)(1000 * (this.visoresPtoControl[a].GetTiempoCronometro() / ((double)(GetDuracionSegundosMinijuego((int)nivelDificultad) * 1000))))) + ")";
                                 haVencido = true; 
                                 // The time bonus is the fraction of time left, scaled to 1000.
                                 // With 6000 ms left of 15000, that is (int)(1000 * 0.4) = 400, so
                                 // the total is 3400.
                                 puntos = ((int)nivelDificultad + 1) * 1000
-                                    + (int)(1000 * (((double)this.visoresPtoControl[a].GetTiempoCronometro()) / ((double)(GetDuracionSegundosMinijuego((int)nivelDificultad) * 1000))));
+                                    + (int)(1000 * (this.visoresPtoControl[a].GetTiempoCronometro() / ((double)(GetDuracionSegundosMinijuego((int)nivelDificultad) * 1000))));
                             }
                             else
                             {

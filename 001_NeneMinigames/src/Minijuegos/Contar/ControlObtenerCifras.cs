@@ -239,7 +239,7 @@ namespace Nene_Minigames.Minijuegos.Contar
                     /// Si quiere bajar.
                     if ((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickDown) ||
                         GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadDown)) &&
-                        ((TimeSpan)gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionAbajo)).TotalMilliseconds > 200)
+                        gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionAbajo).TotalMilliseconds > 200)
                     {
                         Nene_Minigames.Configuracion.GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0.0f);
                         // Ten is added before the modulo because C# % keeps the sign of a negative
@@ -255,7 +255,7 @@ namespace Nene_Minigames.Minijuegos.Contar
                     /// Si quiere subir.
                     if ((GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.LeftThumbstickUp) ||
                         GamePad.GetState(this.infoJugador.GetPlayerIndex()).IsButtonDown(Buttons.DPadUp)) &&
-                        ((TimeSpan)gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionArriba)).TotalMilliseconds > 200)
+                        gameTime.TotalGameTime.Subtract(this.instanteUltimaPulsacionArriba).TotalMilliseconds > 200)
                     {
                         Nene_Minigames.Configuracion.GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0.0f);
                         // Going up wraps from 9 back to 0.

@@ -83,8 +83,8 @@ namespace Nene_Minigames.Minijuegos.Pajaritos
                 case TipoMovimiento.QUIETO:
                     // Clamps the starting position of a still bomb so it stays at least 10 px
                     // below the top of the zone and 60 px above its bottom.
-                    posicion.Y = (float)Math.Max(posicion.Y, this.zonaJuego.Top + 10);
-                    posicion.Y = (float)Math.Min(posicion.Y, this.zonaJuego.Bottom - 60);
+                    posicion.Y = Math.Max(posicion.Y, this.zonaJuego.Top + 10);
+                    posicion.Y = Math.Min(posicion.Y, this.zonaJuego.Bottom - 60);
                     // A random start phase of 0 to 1.56 rad (about pi/2) keeps still bombs from
                     // bobbing in step with each other.
                     angulo = random.Next(0, 157) / 100.0;
@@ -184,13 +184,13 @@ namespace Nene_Minigames.Minijuegos.Pajaritos
                             angulo -= 2 * Math.PI;
 
                         //Revision de lo largo y ancho de la pantalla.
-                        posicionNueva.X = (float)Math.Max(posicionNueva.X, zonaJuego.Left);
+                        posicionNueva.X = Math.Max(posicionNueva.X, zonaJuego.Left);
                         // Clamps to the play zone after the movement pattern is applied, so wide
                         // patterns are flattened at the edges.
-                        posicionNueva.X = (float)Math.Min(posicionNueva.X, zonaJuego.Right - animacionBomba.GetAncho());
+                        posicionNueva.X = Math.Min(posicionNueva.X, zonaJuego.Right - animacionBomba.GetAncho());
 
-                        posicionNueva.Y = (float)Math.Max(posicionNueva.Y, zonaJuego.Top);
-                        posicionNueva.Y = (float)Math.Min(posicionNueva.Y, zonaJuego.Bottom - animacionBomba.GetAlto());
+                        posicionNueva.Y = Math.Max(posicionNueva.Y, zonaJuego.Top);
+                        posicionNueva.Y = Math.Min(posicionNueva.Y, zonaJuego.Bottom - animacionBomba.GetAlto());
 
                         //Actualizar la posicion y el instante
                         animacionBomba.SetPosicion(posicionNueva);

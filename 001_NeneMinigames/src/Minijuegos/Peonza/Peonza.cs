@@ -222,14 +222,14 @@ namespace Nene_Minigames.Minijuegos.Peonza
                                     // Horizontal speed is spread over 40 ticks: at scale 1 this is
                                     // 270/40 = 6.75 per tick; Y starts at -22 and gravity 1.05
                                     // turns it back after about 21 ticks.
-                                    velocidad.X = 270.0f * escala / (float)40.0f;
+                                    velocidad.X = 270.0f * escala / 40.0f;
                                     velocidad.Y = -22.0f * escala;
                                     aceleracion.X = 0.0f;
                                     aceleracion.Y = 1.05f * escala;
                                     // Target is 90% of the scale, reached in 40 equal steps; at
                                     // scale 1 the step is -0.1/40 = -0.0025.
                                     escalaDestinoFuerzaExacta = escala - escala / 10.0f;
-                                    incrementoEscala = (escalaDestinoFuerzaExacta - escala) / (float)40.0f;
+                                    incrementoEscala = (escalaDestinoFuerzaExacta - escala) / 40.0f;
 
                                     estado = Estado.LANZAMIENTO_EXACTO_INICIO;
                                     break;
@@ -245,14 +245,14 @@ namespace Nene_Minigames.Minijuegos.Peonza
                                     fotogramaPeonzaAuxiliar.SetRotacion(new Vector2(113.0f * escala, 149.0f * escala), 0.0f);
                                     fotogramaPeonzaAuxiliar.SetVisible(true);
                                     fotogramaPeonza.SetVisible(false);
-                                    velocidad.X = 290.0f * escala / (float)40.0f;
+                                    velocidad.X = 290.0f * escala / 40.0f;
                                     velocidad.Y = -24.0f * escala;
                                     aceleracion.X = 0.0f;
                                     aceleracion.Y = 1.0f * escala;
                                     velocidadAngular = 0.4f;
                                     // Shrinks by the whole scale over 40 ticks, so the top
                                     // vanishes as it flies away.
-                                    incrementoEscala = -escala / (float)40.0f;
+                                    incrementoEscala = -escala / 40.0f;
 
                                     GestorMusica.ReproducirSonido(GestorMusica.TipoSonido.SILVIDO, 0.2f, 0.0f, 0.0f);
 

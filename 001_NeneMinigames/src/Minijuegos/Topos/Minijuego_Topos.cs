@@ -495,7 +495,7 @@ namespace Nene_Minigames.Minijuegos.Topos
                 case Estado.MOSTRAR_AVISO_FIN_TIEMPO:
                     this.textoTiempoAgotado.SetVisible(true);
                     // The notice stays on screen for 3 seconds before the round moves to FIN.
-                    if ((long)(gameTime.TotalGameTime.Subtract(instanteInicioMostrarFinTiempo)).Seconds >= 3)
+                    if (gameTime.TotalGameTime.Subtract(instanteInicioMostrarFinTiempo).Seconds >= 3)
                         estado = Estado.FIN;
                             break;
 
