@@ -434,7 +434,7 @@ namespace Nene_Minigames
                                 break;
 
                             case ModoJuego.ENTRENAMIENTO:
-                                pantallaSeleccionMinijuego.Reset(infoJugadores, jugadorSeleccMinijuego, 10);
+                                pantallaSeleccionMinijuego.Reset(infoJugadores, jugadorSeleccMinijuego, InfoMinijuegos.NUM_MAX_MINIJUEGOS);
                                 break;
                         }                        
                         

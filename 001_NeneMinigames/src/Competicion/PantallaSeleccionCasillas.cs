@@ -74,7 +74,7 @@ namespace Nene_Minigames.Competicion
 			motorGrafico2D.AddObjetoDibujable( controlObtenerNumCasillas );
 
 			// Objetos para seleccionar el tipo de casillas del mapa
-			selectoresNumCasillasMinijuegos = new SelectorNumCasillasMinijuego[10];
+			selectoresNumCasillasMinijuegos = new SelectorNumCasillasMinijuego[InfoMinijuegos.NUM_MAX_MINIJUEGOS];
 			for ( int i = 0 ; i < selectoresNumCasillasMinijuegos.Length ; i ++ )
 			{
 				selectoresNumCasillasMinijuegos[i] = new SelectorNumCasillasMinijuego( motorGrafico2D, infoJugadores );

@@ -207,7 +207,7 @@ namespace Nene_Minigames.Configuracion
                         cad += "#";
 
                         //Ahora añadimos la info de las puntuaciones en cada minijuego y en cada tipo de puntuación.
-                        for (int i = 0; i < 10; i++)
+                        for (int i = 0; i < InfoMinijuegos.NUM_MAX_MINIJUEGOS; i++)
                         {
                             if (i > 0)
                                 cad += "|";

@@ -72,7 +72,7 @@ namespace Nene_Minigames.Configuracion
             
 
             //Máximas puntuaciones por minijuego
-            maximasPuntuacionesMinijuego = new GrupoPuntuaciones[10][];
+            maximasPuntuacionesMinijuego = new GrupoPuntuaciones[InfoMinijuegos.NUM_MAX_MINIJUEGOS][];
             for (int i = 0; i < maximasPuntuacionesMinijuego.Length; i++)
             {
                 maximasPuntuacionesMinijuego[i]=new GrupoPuntuaciones[6];//6 niveles de dificultad
@@ -265,7 +265,7 @@ namespace Nene_Minigames.Configuracion
 
 
                         //Máximas puntuaciones por minijuego
-                        maximasPuntuacionesMinijuego = new GrupoPuntuaciones[10][];
+                        maximasPuntuacionesMinijuego = new GrupoPuntuaciones[InfoMinijuegos.NUM_MAX_MINIJUEGOS][];
                         for (int i = 0; i < maximasPuntuacionesMinijuego.Length; i++)
                         {
                             maximasPuntuacionesMinijuego[i] = new GrupoPuntuaciones[6];//6 niveles de dificultad
@@ -502,8 +502,8 @@ namespace Nene_Minigames.Configuracion
         {
             // Difficulty is clamped to 0..5 to match the 6 levels allocated in the constructor. An
             // out-of-range level silently reads the nearest table.
-            nivelDificultad = Math.Max(nivelDificultad, 0);
-            nivelDificultad = Math.Min(nivelDificultad, 5);
+            nivelDificultad = Math.Max(nivelDificultad, Minijuegos.MedidorDificultad.NIVEL_MIN_DIFICULTAD);
+            nivelDificultad = Math.Min(nivelDificultad, Minijuegos.MedidorDificultad.NIVEL_MAX_DIFICULTAD);
             return maximasPuntuacionesMinijuego[InfoMinijuegos.TipoMinijuegoToInt(tipoMinijuego)][nivelDificultad];
         }
 

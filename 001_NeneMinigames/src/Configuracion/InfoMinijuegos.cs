@@ -188,20 +188,20 @@ namespace Nene_Minigames.Configuracion {
         /// Levels are clamped to the range 0 to 5, so 6.5 is stored as 5.
         /// </summary>
         public static void SetNivelDificultad(float nivelDificultad, TipoMinijuego tipoMinijuego) {
-            if (nivelDificultad < 0.0f)
-                nivelDificultad = 0.0f;
-            if (nivelDificultad > 5.0f)
-                nivelDificultad = 5.0f;
+            if (nivelDificultad < MedidorDificultad.NIVEL_MIN_DIFICULTAD)
+                nivelDificultad = MedidorDificultad.NIVEL_MIN_DIFICULTAD;
+            if (nivelDificultad > MedidorDificultad.NIVEL_MAX_DIFICULTAD)
+                nivelDificultad = MedidorDificultad.NIVEL_MAX_DIFICULTAD;
             InfoMinijuegos.nivelDificultad[TipoMinijuegoToInt(tipoMinijuego)] = nivelDificultad;
         }
 
         // Actualiza el nivel de dificultad de cada minijuego de manera equitativa
         public static void SetNivelDificultadTodosMinijuegos(float nivelDificultad) {
             int idMinijuego;
-            if (nivelDificultad < 0.0f)
-                nivelDificultad = 0.0f;
-            if (nivelDificultad > 5.0f)
-                nivelDificultad = 5.0f;
+            if (nivelDificultad < MedidorDificultad.NIVEL_MIN_DIFICULTAD)
+                nivelDificultad = MedidorDificultad.NIVEL_MIN_DIFICULTAD;
+            if (nivelDificultad > MedidorDificultad.NIVEL_MAX_DIFICULTAD)
+                nivelDificultad = MedidorDificultad.NIVEL_MAX_DIFICULTAD;
 
                 for (idMinijuego = 0; idMinijuego < InfoMinijuegos.nivelDificultad.Length;idMinijuego++ )
                     InfoMinijuegos.nivelDificultad[idMinijuego] = nivelDificultad;
@@ -304,8 +304,8 @@ namespace Nene_Minigames.Configuracion {
         /// The level is clamped to 0 to 5 before indexing, so 7 reads level 5.
         /// </summary>
         public GrupoPuntuaciones GetMaximasPuntuacionesMinijuego(TipoMinijuego tipoMinijuego, int nivelDificultad) {
-            nivelDificultad = Math.Max(nivelDificultad, 0);
-            nivelDificultad = Math.Min(nivelDificultad, 5);
+            nivelDificultad = Math.Max(nivelDificultad, MedidorDificultad.NIVEL_MIN_DIFICULTAD);
+            nivelDificultad = Math.Min(nivelDificultad, MedidorDificultad.NIVEL_MAX_DIFICULTAD);
             return maximasPuntuaciones[InfoMinijuegos.TipoMinijuegoToInt(tipoMinijuego)][nivelDificultad];
 
         }

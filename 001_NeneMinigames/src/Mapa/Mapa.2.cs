@@ -157,7 +157,7 @@ namespace Nene_Minigames.Mapa
             Casilla.TipoCasilla tipoCasillaActual = Casilla.TipoCasilla.JUGABLE;
             // The loop covers indices 0 to 9, one per minigame value. Each index i is matched
             // against the MinijuegosCompeticion values to choose the square type.
-            for (int i = 0; i < 10; ++i)
+            for (int i = 0; i < Configuracion.InfoMinijuegos.NUM_MAX_MINIJUEGOS; ++i)
             {
                 int numCasillasMinijuegoARepartir = pantallaSeleccionCasillas.GetNumCasillasMinijuego(i);
                 while (numCasillasMinijuegoARepartir > 0)

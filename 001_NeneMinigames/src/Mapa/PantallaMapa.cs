@@ -1106,7 +1106,7 @@ namespace Nene_Minigames.Mapa
                                 System.Random random = new System.Random();
                                 // Next's upper bound is exclusive, so the difficulty is drawn from
                                 // 0 to 5 inclusive.
-                                numDific = random.Next(0, 5 + 1);
+                                numDific = random.Next(Minijuegos.MedidorDificultad.NIVEL_MIN_DIFICULTAD, Minijuegos.MedidorDificultad.NIVEL_MAX_DIFICULTAD + 1);
                             }
 
                             // The state stays ESPERAR_JUGADORES_PULSEN_A. The next call to

@@ -133,7 +133,7 @@ namespace Nene_Minigames.Market
                 case Estado.ESPERAR_TODOS_JUGADORES_SUELTEN_A:
                     b = true;
                     // Only pads 0 to 3 are polled. The loop stops at the first pad with A held.
-                    for (int i = 0; (i < 4) && b; i++)
+                    for (int i = 0; (i < InfoJugadores.NUM_MAX_JUGADORES) && b; i++)
                     {
                         state = GamePad.GetState(InfoJugador.IntToPlayerIndex(i));
                         if (state.IsButtonDown(Buttons.A)) b = false;
@@ -146,7 +146,7 @@ namespace Nene_Minigames.Market
 
 
                 case Estado.ESPERAR_JUGADOR_PULSE_BOTON:
-                    for (int i = 0; i < 4; i++)
+                    for (int i = 0; i < InfoJugadores.NUM_MAX_JUGADORES; i++)
                     {
                         state = GamePad.GetState(InfoJugador.IntToPlayerIndex(i));
                         if (state.IsButtonDown(Buttons.A))

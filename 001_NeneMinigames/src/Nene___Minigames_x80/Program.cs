@@ -12,7 +12,7 @@ namespace Nene___Minigames_x80
             {
                 // Sin mando conectado, el teclado maneja mandos virtuales (stubs/MandosVirtuales.cs).
                 if (!Microsoft.Xna.Framework.MandosVirtuales.HayMandosReales())
-                    juego.Components.Add(new Microsoft.Xna.Framework.MandosVirtuales(juego, 4));
+                    juego.Components.Add(new Microsoft.Xna.Framework.MandosVirtuales(juego, Nene_Minigames.Configuracion.InfoJugadores.NUM_MAX_JUGADORES));
                 juego.Run();
             }
         }

@@ -193,7 +193,7 @@ namespace Nene_Minigames.Ranking
                         //Hacemos sonido de vaso
                         Configuracion.GestorMusica.ReproducirSonido(Configuracion.GestorMusica.TipoSonido.VASO, 0.3f, 0.7f, 0f);
                         //Seleccionamos el siguiente minijuego
-                        numMinijuegoSeleccionado = (numMinijuegoSeleccionado + 1) % 10;
+                        numMinijuegoSeleccionado = (numMinijuegoSeleccionado + 1) % Configuracion.InfoMinijuegos.NUM_MAX_MINIJUEGOS;
                         //Actualizamos los rankings
                         ActualizarRankings();
                         //Actualizamos el instante de ultima pulsación a la derecha

@@ -38,7 +38,7 @@ namespace Nene_Minigames.Resultados
             // top.
             motorGrafico2D.AddObjetoDibujable(fondo);
             //Añadimos los controles de resultados de los personajes
-            controlResultadosPersonajes = new ControlResultadoPersonajeMinijuego[4];
+            controlResultadosPersonajes = new ControlResultadoPersonajeMinijuego[Configuracion.InfoJugadores.NUM_MAX_JUGADORES];
             // One control per player slot, four in all. The loops in Reset and Update index the
             // players with this same length, so it must match the number of players in
             // InfoJugadores.

@@ -202,9 +202,9 @@ namespace Nene_Minigames.SeleccionMinijuego
                     // each side, wrapping over 10 games. Adding 10 before subtracting 1 keeps the
                     // result non-negative, so last played 0 gives a left card of 9 and a right
                     // card of 1.
-                    numRotulosMinijuegos[0] = (ultimoJugado + 10 - 1) % 10;
+                    numRotulosMinijuegos[0] = (ultimoJugado + InfoMinijuegos.NUM_MAX_MINIJUEGOS - 1) % InfoMinijuegos.NUM_MAX_MINIJUEGOS;
                     numRotulosMinijuegos[1] = ultimoJugado;
-                    numRotulosMinijuegos[2] = (ultimoJugado + 1) % 10;
+                    numRotulosMinijuegos[2] = (ultimoJugado + 1) % InfoMinijuegos.NUM_MAX_MINIJUEGOS;
 
                     fotogramasRotulosMinijuegos[0].SetPosicion(new Vector2(220f, 193));
                     fotogramasRotulosMinijuegos[1].SetPosicion(new Vector2(485f, 145f));
@@ -482,7 +482,7 @@ namespace Nene_Minigames.SeleccionMinijuego
                                             // Shifting right wraps from 9 to 0, which keeps
                                             // indexes within the 10 training games.
                                             numRotulosMinijuegos[i] ++; //Cambia de minijuego
-                                            if (numRotulosMinijuegos[i] >= 10)
+                                            if (numRotulosMinijuegos[i] >= InfoMinijuegos.NUM_MAX_MINIJUEGOS)
                                                 numRotulosMinijuegos[i] = 0;
                                             
                                             if (numRotulosMinijuegos[i] <= infoJugador.GetNumMinijuegosDesbloqueados())

@@ -58,7 +58,7 @@ namespace Nene_Minigames.Minijuegos.Trileros
             for (int i = 0; i < vasos.Length; i++) vasos[i] = new Vaso(this.motorGrafico2D);
 
             //Creamos las manos
-            this.manos = new Mano[4];
+            this.manos = new Mano[InfoJugadores.NUM_MAX_JUGADORES];
             // Hand i belongs to player i, and the result code relies on that same index.
             for (int i = 0; i < manos.Length; i++) manos[i] = new Mano(this.motorGrafico2D, infoJugadores.GetInfoJugador(i));
 
