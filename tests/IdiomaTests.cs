@@ -46,7 +46,7 @@ namespace Pruebas
         public void TodasLasClavesDelCodigoTienenTexto()
         {
             ResourceManager recursos = new ResourceManager("Nene_Minigames.Idiomas.Idioma", typeof(Juego).Assembly);
-            var claves = Directory.GetFiles(Path.Combine(Carpeta(), "../001_NeneMinigames/src"), "*.cs", SearchOption.AllDirectories)
+            var claves = Directory.GetFiles(Path.Combine(Carpeta(), "../Nene_Minigames/src"), "*.cs", SearchOption.AllDirectories)
                 .SelectMany(f => Regex.Matches(File.ReadAllText(f), "Traducir\\s*\\(\\s*\"([^\"]+)\"").Select(m => m.Groups[1].Value))
                 .Distinct().ToList();
             Assert.True(claves.Count > 700, "claves encontradas: " + claves.Count);
