@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Nene_Minigames.Configuracion;
@@ -95,6 +96,23 @@ namespace Pruebas
             }
         }
 
+        /// <summary>
+        /// Un toque corto al empezar un segundo de juego, con la parte de milisegundos del tiempo total por debajo de 200
+        /// (comparar .Milliseconds lo retrasaba hasta pasarla): la pantalla lo cuenta al momento y una sola vez.
+        /// </summary>
+        static IEnumerable Toque(Escenario e, int mando, Buttons boton, Func<bool> hecho, string que)
+        {
+            Func<TimeSpan> ahora = () => e.Campo<GameTime>("_gameTime").TotalGameTime;
+            while (ahora().Milliseconds > 25) yield return 1;
+            TimeSpan inicio = ahora();
+            e.mandos.SetBoton(mando, boton, true);
+            yield return e.Esperar(hecho, que, 5);
+            Ok(ahora().Subtract(inicio).TotalMilliseconds < 175, que + ": al momento");
+            e.mandos.SetBoton(mando, boton, false);
+            yield return e.Esperar(() => GamePad.GetState((PlayerIndex)mando).IsButtonUp(boton), "soltar " + boton, 5);
+            Ok(hecho(), que + ": una sola vez");
+        }
+
         /// <summary>Pulsa y suelta hasta que se cumple la condición: con el equipo cargado, el juego puede no ver una pulsación corta.</summary>
         static IEnumerable PulsarHasta(Escenario e, int mando, Buttons boton, Func<bool> hasta, string que)
         {
@@ -176,7 +194,7 @@ namespace Pruebas
         }
 
         /// <summary>
-        /// 4. Competición, 2 jugadores: 5 casillas (en prueba, 10 como mucho): 3 del 1 a SeBusca, 2 del 2 a Hamburguesas → cada casilla
+        /// 4. Competición, 2 jugadores: 5 casillas (en prueba, 10 como mucho): 3 del 1 a SeBusca, 2 del 2 a Hamburguesas; un toque corto cuenta al momento → cada casilla
         /// lanza su minijuego a un nivel de 0 a 5 (gana el 1) → el podio final ordena por puntuación total → pantalla de inicio.
         /// </summary>
         public static IEnumerable Competicion(Escenario e)
@@ -186,18 +204,21 @@ namespace Pruebas
             var pantalla = (Nene_Minigames.Competicion.PantallaSeleccionCasillas)e.Pantalla("pantallaSeleccionCasillas");
             Func<int> numCasillas = () => (int)C(C(pantalla, "controlObtenerNumCasillas"), "numeroSeleccionado");
             yield return e.Esperar(() => Est(pantalla) == "SELECCIONANDO_NUM_CASILLAS_MAPA", "número de casillas");
-            yield return PulsarHasta(e, 0, Buttons.DPadDown, () => numCasillas() == 9, "9 casillas");
+            yield return Toque(e, 0, Buttons.DPadDown, () => numCasillas() == 9, "9 casillas");
             e.mandos.SetBoton(0, Buttons.DPadUp, true);
             yield return Escenario.FPS * 3 / 2;
             e.mandos.SetBoton(0, Buttons.DPadUp, false);
             Ok(numCasillas() == 10, "arriba sostenido: en prueba, como mucho 10");
             yield return PulsarHasta(e, 0, Buttons.DPadDown, () => numCasillas() == 5, "5 casillas");
             yield return PulsarHasta(e, 0, Buttons.A, () => Est(pantalla) == "SELECCIONANDO_TIPO_CASILLAS", "reparto");
-            foreach (int[] r in new[] { new[] { 0, 4, 3 }, new[] { 1, 3, 2 } }) // jugador, minijuego, casillas
-            {
-                yield return PulsarHasta(e, r[0], Buttons.DPadRight, () => (int)C(Elem(pantalla, "manos", r[0]), "numMinijuegoSeleccionado") == r[1], "mano");
-                yield return PulsarHasta(e, r[0], Buttons.DPadUp, () => pantalla.GetNumCasillasMinijuego(r[1]) == r[2], "casillas del minijuego");
-            }
+            Func<int, int> minijuegoMano = j => (int)C(Elem(pantalla, "manos", j), "numMinijuegoSeleccionado");
+            yield return Toque(e, 0, Buttons.DPadLeft, () => minijuegoMano(0) == 4, "izquierda desde el primero: en prueba, el quinto");
+            yield return PulsarHasta(e, 0, Buttons.DPadUp, () => pantalla.GetNumCasillasMinijuego(4) == 3, "3 casillas del 1 a SeBusca");
+            yield return Toque(e, 1, Buttons.DPadRight, () => minijuegoMano(1) == 1, "derecha");
+            yield return PulsarHasta(e, 1, Buttons.DPadRight, () => minijuegoMano(1) == 3, "mano del 2 en Hamburguesas");
+            yield return PulsarHasta(e, 1, Buttons.DPadUp, () => pantalla.GetNumCasillasMinijuego(3) == 2, "las 2 casillas que quedan, del 2 a Hamburguesas");
+            yield return Toque(e, 1, Buttons.DPadDown, () => pantalla.GetNumCasillasMinijuego(3) == 1, "abajo");
+            yield return Toque(e, 1, Buttons.DPadUp, () => pantalla.GetNumCasillasMinijuego(3) == 2, "arriba");
             yield return Guiar(e, 2, Es(e, "PANTALLA_MAPA"));
             Casilla.TipoCasilla[] tipos = Casillas(e).Take(7).Select(c => c.GetTipoCasilla()).ToArray();
             Ok(TipoMapa(e) == "MAPA_MODO_COMPETICION" && (int)C(Mapa(e), "numCasillasMapaActual") == 7, "tablero de 5 + 2 casillas");
